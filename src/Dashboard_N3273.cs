@@ -165,7 +165,7 @@ namespace TalraLix
             this.Text = mSession.userInfo.mSessionID;
 
             // Scroll Status Window
-            richTextBoxStatus.Text = mSession.getZenraTia();
+            richTextBoxStatus.Text = mSession.getSOLMEDEXInfo();
             richTextBoxStatus.Text = richTextBoxStatus.Text + "\n\n" + "Initiating Adapter Search...\n";
 
             // Connect Adapter           

@@ -180,6 +180,21 @@ namespace TalraLix
             }
         }
 
+        private void checkBoxFieldSet2_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxFieldSet2.Checked == true)
+            {
+                numericUpDownFieldSetPoint2.Enabled = true;
+                timerFieldSet2.Enabled = true; //Periodically send fixed field value
+                mAdapter.TXSetpointSent = false;
+            }
+            else
+            {
+                numericUpDownFieldSetPoint2.Enabled = false;
+                timerFieldSet2.Enabled = false; //Stop sending field set command.
+            }
+        }
+
         private void buttonDLR_Click(object sender, EventArgs e)
         {
             myClick.Play();

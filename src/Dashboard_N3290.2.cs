@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using TalraLix.Properties;
 
 using Peak.Can.Basic;
-using System.Windows.Forms.DataVisualization.Charting;
 
 namespace TalraLix
 {
@@ -186,6 +185,21 @@ namespace TalraLix
         {
             numericUpDownFieldSetPoint.Enabled = false;
             timerFieldSet.Enabled = false;
+        }
+    }
+
+    private void checkBoxFieldSet2_CheckedChanged(object sender, EventArgs e)
+    {
+        if (checkBoxFieldSet2.Checked == true)
+        {
+            numericUpDownFieldSetPoint2.Enabled = true;
+            timerFieldSet2.Enabled = true;
+            mAdapter.TXSetpointSent = false;
+        }
+        else
+        {
+            numericUpDownFieldSetPoint2.Enabled = false;
+            timerFieldSet2.Enabled = false;
         }
     }
 

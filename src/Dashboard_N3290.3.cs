@@ -274,7 +274,7 @@ namespace TalraLix
             // While the leader datalog is in any state other than READY, the LED text is replaced
             // with a fixed message. The regulator's reported LED status is shown only when the
             // datalog is idle.
-            if(mDatalogState.State != STATE.READY) { //STATE.READY = 0
+            if(mDatalogState.State != TDDState.READY) {
                 textBoxLEDStatus.Text = "Flashing Green & Amber";
             } else {
                 textBoxLEDStatus.Text = regLeader.last_LED_Status;
@@ -517,7 +517,7 @@ namespace TalraLix
 
             // The follower LED text is overridden while mDatalogState2 is not READY, independently
             // of the leader's datalog state.
-            if (mDatalogState2.State != STATE.READY) //STATE.READY = 0
+            if (mDatalogState2.State != TDDState.READY)
             {
                 textBoxLEDStatus2.Text = "Flashing Green & Amber";
             }

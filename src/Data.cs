@@ -273,12 +273,12 @@ namespace TalraLix
                     if (myDF.Device1A_ID > 0)           // Found 1A ID, use that
                     {
                         myJ1939ID = myDF.Device1A_ID;
-                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID);
+                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID, 0);
                     }
                     else    // No ID, so parse that from name selected
                     {
                         myJ1939ID = Devices.findDeviceID(myDF.Device1A_NameSelected);
-                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID);
+                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID, 0);
                     }
                 }
                 else if ((myDF.Device2B_ID > 0) || (myDF.Device2B_NameSelected.Length > 0))
@@ -286,12 +286,12 @@ namespace TalraLix
                     if (myDF.Device2B_ID > 0)           // Found 2B ID, use that
                     {
                         myJ1939ID = myDF.Device2B_ID;
-                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID);
+                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID, 1);
                     }
                     else    // No ID, so parse that from name selected
                     {
                         myJ1939ID = Devices.findDeviceID(myDF.Device2B_NameSelected);
-                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID);
+                        myJ1939SA = Devices.findJ1939SAbyDeviceID(myJ1939ID, 1);
                     }
                 }
                 else

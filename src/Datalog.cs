@@ -16,6 +16,8 @@ namespace TalraLix
         public string mFileName;
         public Session mSession { get; set; }
         public ArrayList mLogList;
+        // Milliseconds between log records; ClassC2005 divides it by its display rate.
+        public const uint LogRateDivider = 1000;
 
         public DataLog(string fileName = "Datalog.solmedex")
         {

@@ -95,7 +95,7 @@ namespace TalraLix
                     {
                         // get the device ID dictionary of devices we are interested in;
                         Dictionary<int, string> dictDevices = new Dictionary<int, string>();
-                        dictDevices = Translate.listDeviceIDs();
+                        dictDevices = System.Linq.Enumerable.ToDictionary(Translate.listDeviceIDs(), d => (int)d.Key, d => d.Value);
 
                         bool iFoundOne = false;
                         bool iFoundTwo = false;

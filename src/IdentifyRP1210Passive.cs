@@ -176,7 +176,7 @@ namespace TalraLix
                         Dictionary<int, string> dictDevices = new Dictionary<int, string>();
                         // Keys are the numeric device IDs carried in FFE0 payloads; values are the
                         // names written to the report.
-                        dictDevices = Translate.listDeviceIDs();
+                        dictDevices = System.Linq.Enumerable.ToDictionary(Translate.listDeviceIDs(), d => (int)d.Key, d => d.Value);
 
                         bool iFoundOne = false;
                         bool iFoundTwo = false;

@@ -94,9 +94,9 @@ namespace TalraLix
                 richTextBoxStatus.AppendText("Adapter...\n");
                 richTextBoxStatus.AppendText(myAdapter.mVendor + Environment.NewLine);
                 richTextBoxStatus.AppendText(myAdapter.mVersion + Environment.NewLine);
-                if (Adapter.mAdapterType == CAN_ADAPTER.CAN_ADAPTER_PEAK_USB)
+                if (myAdapter.mAdapterType == CAN_ADAPTER.CAN_ADAPTER_PEAK_USB)
                 {
-                    richTextBoxStatus.AppendText((Adapter.mBaudrate).ToString() + Environment.NewLine);
+                    richTextBoxStatus.AppendText((myAdapter.mBaudrate).ToString() + Environment.NewLine);
                 }
                 else
                 {
@@ -273,9 +273,9 @@ namespace TalraLix
                     sw.WriteLine(@";");
                     sw.WriteLine(@"; Vendor: " + myAdapter.mVendor);
                     sw.WriteLine(@"; Adapter: " + myAdapter.mVersion);
-                    if(Adapter.mAdapterType == CAN_ADAPTER.CAN_ADAPTER_PEAK_USB)
+                    if(myAdapter.mAdapterType == CAN_ADAPTER.CAN_ADAPTER_PEAK_USB)
                     {
-                    sw.WriteLine(@"; Baud Rate: " + (Adapter.mBaudrate).ToString());
+                    sw.WriteLine(@"; Baud Rate: " + (myAdapter.mBaudrate).ToString());
                     }
                     else
                     {

@@ -90,6 +90,7 @@ namespace TalraLix
             // TimerRate
             // 
             this.TimerRate.Interval = 2000;
+            this.TimerRate.Tick += new System.EventHandler(this.TimerRate_Tick);
             // 
             // ScanTool
             // 

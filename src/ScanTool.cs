@@ -83,18 +83,18 @@ namespace TalraLix
             TimerRate.Enabled = true;
             TimerRate.Start();
             btnScan.Enabled = false;
-            // Any value other than "PCAN" clears the flag.
+            // Any value other than "PCAN" picks the RP1210 adapter.
             if (userAdapterType == "PCAN")
-                myAdapter.PCAN = true;
+                myAdapter.mAdapterType = CAN_ADAPTER.CAN_ADAPTER_PEAK_USB;
             else
-                myAdapter.PCAN = false;
+                myAdapter.mAdapterType = CAN_ADAPTER.CAN_ADAPTER_RP1210;
 
             myAdapter.findFirstWorkingAdapter();
             if (myAdapter.connectSession())
             {
                 richTextBoxStatus.AppendText("    searching for active CAN to USB Adapter..." + Environment.NewLine);
-                richTextBoxStatus.AppendText("    found " + myAdapter.Vendor + Environment.NewLine);
-                richTextBoxStatus.AppendText("       " + myAdapter.Version + Environment.NewLine);
+                richTextBoxStatus.AppendText("    found " + myAdapter.mVendor + Environment.NewLine);
+                richTextBoxStatus.AppendText("       " + myAdapter.mVersion + Environment.NewLine);
                 TimerRate.Enabled = true;
             }
             else
@@ -123,18 +123,18 @@ namespace TalraLix
             // cancellation or error throws.
             if ((!e.Cancelled) && (e.Error == null))
             {
-                Message msg = (Message)e.Result;
+                J1939Message msg = (J1939Message)e.Result;
                 // A message with no data bytes is not logged.
-                if (msg.DataLength > 0)
+                if (msg.dataLength > 0)
                 {
                     string tmpdatastring = string.Empty;
                     string tmpmsgstring = string.Empty;
 
-                    for (int i = 0; i < msg.DataLength; i++)
-                        tmpdatastring = tmpdatastring + String.Format("{0:X2} ", msg.Data[i]);
-                    tmpmsgstring = msg.Number.ToString() + " ";
+                    for (int i = 0; i < msg.dataLength; i++)
+                        tmpdatastring = tmpdatastring + String.Format("{0:X2} ", msg.DATA[i]);
+                    tmpmsgstring = msg.number.ToString() + " ";
                     // The ID is padded to eight hex digits, so 0x18FEF100 gives "18FEF100".
-                    tmpmsgstring = tmpmsgstring + msg.Milliseconds.ToString() + " Rx " + msg.ID.ToString("X8") + " " + msg.DataLength + " " + tmpdatastring;
+                    tmpmsgstring = tmpmsgstring + msg.Milliseconds.ToString() + " Rx " + msg.ID.ToString("X8") + " " + msg.dataLength + " " + tmpdatastring;
                     richTextBoxStatus.AppendText("    " + tmpmsgstring + Environment.NewLine);
 
                     try
@@ -168,7 +168,7 @@ namespace TalraLix
         private void msgReader_OnDoWork(object sender, DoWorkEventArgs e)
         {
 
-            Message thisMessage = new Message();
+            J1939Message thisMessage = new J1939Message();
             BackgroundWorker worker = (BackgroundWorker)sender;
             // Cancellation is checked only before the read, so a read already in progress finishes
             // first.
@@ -201,13 +201,13 @@ namespace TalraLix
 
                 msgReader.Dispose();
                 myAdapter.disconnectSession();
-                richTextBoxStatus.AppendText("Disconnected from " + myAdapter.Vendor + Environment.NewLine);
+                richTextBoxStatus.AppendText("Disconnected from " + myAdapter.mVendor + Environment.NewLine);
             }
             catch
             {
                 string sTitle = string.Empty;
-                string sMessage = "Failed to disconnect from adapter " + myAdapter.Vendor + ".";
-                richTextBoxStatus.AppendText("Failed to disconnect from adapter " + myAdapter.Vendor + Environment.NewLine);
+                string sMessage = "Failed to disconnect from adapter " + myAdapter.mVendor + ".";
+                richTextBoxStatus.AppendText("Failed to disconnect from adapter " + myAdapter.mVendor + Environment.NewLine);
                 MessageBox.Show(sMessage, sTitle);
             }
 

@@ -139,10 +139,9 @@ namespace TalraLix
         }
 
         /// <summary>
-        /// Errors are only written to the console, so a failed message is dropped from the log
-        /// without notice.
+        /// Errors are only written to the console, and false is returned.
         /// </summary>
-        public void AddMessage (J1939Message msg)
+        public bool AddMessage (J1939Message msg)
         {
             try
             {
@@ -166,10 +165,12 @@ namespace TalraLix
                 row["Data"] = HexA;
 
                 dataLogTable.Rows.Add(row);
+                return true;
             }
             catch (Exception ex)
             {
                 System.Console.WriteLine("{0} Error VirtualDataLog.AddMessage(): {1}", DateTime.Now.ToString(MyStrings.DTFormat), ex.ToString());
+                return false;
             }
         }
 
@@ -186,8 +187,8 @@ namespace TalraLix
                 bus = mySession.lastMSGBus
             };
             // Messages with PGN 65484 are logged as DL. Every other PGN is logged as Rx.
-            if (mySession.lastMSGPGN == 65484) { msg.type = CAN_MsgType.DL; }
-            else { msg.type = CAN_MsgType.Rx; }
+            if (mySession.lastMSGPGN == 65484) { msg.Type = CAN_MsgType.DL; }
+            else { msg.Type = CAN_MsgType.Rx; }
             msg.ID = mySession.lastMSGID;
             msg.dataLength = mySession.lastMSGDataLength;
 

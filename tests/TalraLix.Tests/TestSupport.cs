@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+// The simulated bus and the screens' one-at-a-time flags are shared, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TalraLix.Tests
+{
+    /// <summary>
+    /// A scratch home folder (so Documents\SOLMEDEX Data Logs lands in it), the simulated bus's
+    /// frame files, and one UI thread for every form.
+    /// </summary>
+    static class TestSupport
+    {
+        public static readonly string Home;
+        public static readonly string Frames;
+        public static readonly string Sent;
+
+        static Thread uiThread;
+        static Control invoker;
+
+        static TestSupport()
+        {
+            Home = Path.Combine(Path.GetTempPath(), "talralix-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Home);
+            Environment.SetEnvironmentVariable("HOME", Home);
+            Frames = Path.Combine(Home, "frames.txt");
+            Sent = Path.Combine(Home, "sent.txt");
+            Environment.SetEnvironmentVariable("TALRALIX_BUS_FRAMES", Frames);
+            Environment.SetEnvironmentVariable("TALRALIX_BUS_SENT", Sent);
+        }
+
+        static void StartUi()
+        {
+            if (uiThread != null)
+                return;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            uiThread = new Thread(() =>
+            {
+                invoker = new Control();
+                invoker.CreateControl();
+                ready.Set();
+                Application.Run();
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            ready.WaitOne();
+        }
+
+        public static string LogFolder
+        {
+            get { return Path.Combine(Home, "SOLMEDEX Data Logs"); }
+        }
+
+        /// <summary>Writes the frames the bus hands out, and empties the sent-frames file.</summary>
+        public static void Bus(params string[] frames)
+        {
+            File.WriteAllLines(Frames, frames);
+            File.WriteAllText(Sent, "");
+        }
+
+        public static string[] SentFrames()
+        {
+            return File.Exists(Sent) ? File.ReadAllLines(Sent) : new string[0];
+        }
+
+        /// <summary>Runs the action on the UI thread.</summary>
+        public static T OnUi<T>(Func<T> action)
+        {
+            StartUi();
+            T result = default(T);
+            Exception error = null;
+            invoker.Invoke((MethodInvoker)(() =>
+            {
+                try { result = action(); }
+                catch (Exception ex) { error = ex; }
+            }));
+            if (error != null)
+                throw new Exception("UI action failed", error);
+            return result;
+        }
+
+        public static void OnUi(Action action)
+        {
+            OnUi<object>(() => { action(); return null; });
+        }
+
+        /// <summary>Waits, with the UI thread free to run, until the condition holds on it.</summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 20)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end)
+            {
+                if (OnUi(condition))
+                    return true;
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Answers every dialog that opens while it is in use: an InputBox gets its text and OK,
+        /// a device or adapter choice gets OK, and a message box is closed. The texts of the
+        /// message boxes are kept.
+        /// </summary>
+        public sealed class DialogAnswerer : IDisposable
+        {
+            public readonly List<string> Messages = new List<string>();
+            System.Windows.Forms.Timer timer;
+
+            public DialogAnswerer(string inputText = "")
+            {
+                OnUi(() =>
+                {
+                    timer = new System.Windows.Forms.Timer { Interval = 100 };
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                        {
+                            if (!form.Modal)
+                                continue;
+                            if (form is InputBox)
+                            {
+                                form.Controls.OfType<TextBox>().First().Text = inputText;
+                                form.DialogResult = DialogResult.OK;
+                            }
+                            else if (form is SOLMEDEX_DeviceSelectDialog || form is AdapterSelectDialog)
+                            {
+                                form.AcceptButton.PerformClick();
+                            }
+                            else
+                            {
+                                lock (Messages)
+                                    Messages.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                                form.DialogResult = DialogResult.OK;
+                            }
+                        }
+                    };
+                    timer.Start();
+                });
+            }
+
+            public void Dispose()
+            {
+                OnUi(() => timer.Dispose());
+            }
+        }
+    }
+}
