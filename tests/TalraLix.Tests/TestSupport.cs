@@ -43,7 +43,7 @@ namespace TalraLix.Tests
             uiThread = new Thread(() =>
             {
                 invoker = new Control();
-                invoker.CreateControl();
+                IntPtr handle = invoker.Handle;
                 ready.Set();
                 Application.Run();
             });
@@ -132,7 +132,7 @@ namespace TalraLix.Tests
                             }
                             else if (form is SOLMEDEX_DeviceSelectDialog || form is AdapterSelectDialog)
                             {
-                                form.AcceptButton.PerformClick();
+                                form.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
                             }
                             else
                             {
