@@ -167,6 +167,9 @@ namespace TalraLix
             mMsg = msg;
             if (msg.number != 0)
             {
+                // Data-log frames are logged as DL, as VirtualDataLog.AddMessageFromSession does.
+                if (msg.PGN == 0xFFCC)
+                    msg.Type = CAN_MsgType.DL;
                 mLoadCount++;
                 feedSession(msg);
             }

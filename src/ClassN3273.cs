@@ -126,6 +126,7 @@ namespace TalraLix
                     { "Software_Version", typeof(string)},                   //  28
                     { "Switching_Transistor_Failure", typeof(Boolean) },     //  29
                     { "Warning_Light", typeof(Boolean) },                    //  30
+                    { "Hardware_Version", typeof(string)},                   //  31
 
             }
             }; // end myDT
@@ -605,8 +606,6 @@ namespace TalraLix
                 // Offset 6 in the dashed hex string is the byte at index 2, and offset 18 is index
                 // 6.
                 string hexDataString = BitConverter.ToString(msg.DATA);
-                // "Hardware_Version" is not a column of this table, so this throws and the catch
-                // skips both versions for this message.
                 myRow["Hardware_Version"] = last_Hardware_Version = hexDataString.Substring(6, 2).Insert(1, ".");  // D
                 myRow["Software_Version"] = last_Software_Version = hexDataString.Substring(18, 2).Insert(1, ".");//D
             }

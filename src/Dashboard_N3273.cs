@@ -246,9 +246,10 @@ namespace TalraLix
                     // Stop Background Thread
                     backgroundWorkerRead.CancelAsync();
                     IsClosing = true;
-                    // The log is still saved and the adapter disconnected on this first pass; the
-                    // second pass, after the worker ends, runs these steps again.
+                    // The log is saved and the adapter disconnected on the second pass, once the
+                    // worker has ended.
                     e.Cancel = true;
+                    return;
                 }
 
                 mVirtualLog.AddDataComment(regLeader.mLastMsg, "Disconnected from " + mAdapter.mVendor + ".");
@@ -740,6 +741,7 @@ namespace TalraLix
                 richTextBoxStatus.AppendText(str);
 
                 mDatalogState.State = TDDState.REQUEST_SENT;
+                regLeader.mDataLogMsgs = 0;
                 // The current colours are saved so the completion or timeout handler can restore
                 // them.
                 buttonDLR_BackColor = buttonDLR.BackColor;
@@ -821,6 +823,7 @@ namespace TalraLix
                 richTextBoxStatus.AppendText(str);
 
                 mDatalogState2.State = TDDState.REQUEST_SENT;
+                regFollower.mDataLogMsgs = 0;
                 buttonDLR2_BackColor = buttonDLR2.BackColor;
                 buttonDLR2_ForeColor = buttonDLR2.ForeColor;
                 buttonDLR2.BackColor = Color.Yellow;
@@ -977,7 +980,7 @@ namespace TalraLix
                     // The data file name loses its last four characters, its extension, and gains
                     // a three-digit counter and the comment; "S1.log" with no comment gives
                     // "S1_001.jpg".
-                    string fileName = baseFilename.Substring(0, baseFilename.Length - 4) + "_" + imageCount.ToString("000") 
+                    string fileName = System.IO.Path.ChangeExtension(baseFilename, null) + "_" + imageCount.ToString("000") 
                         + mySnapShotComment + ".jpg";
                     mySnapShotBMP.Save(fileName, ImageFormat.Jpeg);
                     // The counter only goes up after a save succeeds, so a failed save reuses the

@@ -227,6 +227,7 @@ namespace TalraLix
                     // The state is set before the request goes out, so the read loop stops
                     // sleeping before the first reply frames can arrive.
                     mDatalogState.State = TDDState.REQUEST_SENT;
+                    regLeader.mDataLogMsgs = 0;
                     // The button's colours are kept so they can be restored when the download ends
                     // or times out.
                     mButtonDLR_BackColor = buttonDLR.BackColor;
@@ -296,6 +297,7 @@ namespace TalraLix
                     richTextBoxStatus.AppendText(message);
 
                     mDatalogState2.State = TDDState.REQUEST_SENT;
+                    regFollower.mDataLogMsgs = 0;
                     mButtonDLR2_BackColor = buttonDLR2.BackColor;
                     mButtonDLR2_ForeColor = buttonDLR2.ForeColor;
                     buttonDLR2.BackColor = Color.Yellow;
@@ -450,7 +452,7 @@ namespace TalraLix
                 {
                     // The last four characters of the data file name are replaced. For example,
                     // "run.csv" with imageCount 7 and comment "oil" gives "run_007oil.jpg".
-                    string saveAs = dataFileName.Substring(0, dataFileName.Length - 4) + "_" + this.imageCount.ToString("000") + mySnapShotComment + ".jpg";
+                    string saveAs = System.IO.Path.ChangeExtension(dataFileName, null) + "_" + this.imageCount.ToString("000") + mySnapShotComment + ".jpg";
                     mySnapShotBMP.Save(saveAs, System.Drawing.Imaging.ImageFormat.Jpeg);
                     // The counter advances only after a successful save, so numbers stay
                     // consecutive for saved images.

@@ -178,14 +178,14 @@ namespace TalraLix
                 timerDeviceName.Enabled = false;
 
                 // A running reader cannot be stopped at once, so this close is cancelled and
-                // IsClosing records that one was requested. The code below still runs on this
-                // pass, so the log is saved and the adapter disconnected even when the form stays
-                // open.
+                // IsClosing records that one was requested. The log is saved and the adapter
+                // disconnected on the second pass, once the worker has ended.
                 if (backgroundWorkerRead.IsBusy)
                 {
                     backgroundWorkerRead.CancelAsync();
                     IsClosing = true;
                     e.Cancel = true;
+                    return;
                 }
 
                 mVirtualLog.AddDataComment(regLeader.mLastMsg.number, regLeader.mLastMsg.Milliseconds, regLeader.mLastMsg.bus,

@@ -232,6 +232,7 @@ namespace TalraLix
           // The state must leave IDLE before the request is sent, so that the reader loop stops
           // its 10 ms sleeps in time for the first response.
           mDatalogState.State = TDDState.REQUEST_SENT;
+          regLeader.mDataLogMsgs = 0;
 
           // The original colours are saved so they can be restored when the download ends.
           mButtonDLR_BackColor = buttonDLR.BackColor;
@@ -311,6 +312,7 @@ namespace TalraLix
           richTextBoxStatus.AppendText(tempLogMessage);
 
           mDatalogState2.State = TDDState.REQUEST_SENT;
+          regFollower.mDataLogMsgs = 0;
 
           mButtonDLR2_BackColor = buttonDLR2.BackColor;
           mButtonDLR2_ForeColor = buttonDLR2.ForeColor;
@@ -460,7 +462,7 @@ namespace TalraLix
           // Takes the session data file name, drops its last four characters (the extension) and
           // adds a three-digit counter and the comment. For example, "S1.csv" with count 7 and
           // comment "x" becomes "S1_007x.jpg".
-          string myFilename = tFileName.Substring(0, tFileName.Length - 4) + "_" + this.imageCount.ToString("000") + mySnapShotComment + ".jpg";
+          string myFilename = System.IO.Path.ChangeExtension(tFileName, null) + "_" + this.imageCount.ToString("000") + mySnapShotComment + ".jpg";
 
           mySnapShotBMP.Save(myFilename, ImageFormat.Jpeg);
 

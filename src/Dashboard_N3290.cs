@@ -395,6 +395,7 @@ namespace TalraLix {
                backgroundWorkerRead.CancelAsync();
                IsClosing = true;
                e.Cancel = true;
+               return;
             }
             // Sending final comment to main datalog
 

@@ -136,8 +136,10 @@ namespace TalraLix.Tests
                             }
                             else
                             {
+                                // Mono's message box keeps its text in a field of its own.
+                                var text = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
                                 lock (Messages)
-                                    Messages.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+                                    Messages.Add(text != null ? (string)text.GetValue(form) : form.Text);
                                 form.DialogResult = DialogResult.OK;
                             }
                         }
