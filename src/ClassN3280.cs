@@ -40,7 +40,7 @@ namespace TalraLix
         public bool last_Alternator_Spinning;
         public string last_Alternator_Status = "n/a";
         public int last_Alternator_Temperature_C = 255; //deg C
-        public int last_Alternator_Temperature_F = 255; //deg F
+        public int last_Alternator_Temperature_F = UInt16.MaxValue; //deg F
         public bool last_Alternator_Temperature_Error;
         public float last_Alternator_Voltage;
         public float last_Alternator_Voltage2;
@@ -324,7 +324,7 @@ namespace TalraLix
                     case 0x00: last_Alternator_Status = "Not Charging"; break;
                     case 0x01: last_Alternator_Status = "Charging"; break;
                     case 0x02: last_Alternator_Status = "Error"; break;
-                    default: last_LED_Status = "n/a"; break;
+                    default: last_Alternator_Status = "n/a"; break;
                 }
             }
             catch { }

@@ -62,7 +62,7 @@ namespace TalraLix {
 
     public int last_Alternator_Temperature_C = 255;
 
-    public int last_Alternator_Temperature_F = 255;
+    public int last_Alternator_Temperature_F = UInt16.MaxValue;
 
     public bool last_BMS_Communication_Error = false;
 

@@ -460,15 +460,15 @@ namespace TalraLix
                 hBarField2.Value = (int)regFollower.last_Percent_Output;
             }
 
-            if (regLeader.last_Percent_Output_Control == 255)
+            if (regFollower.last_Percent_Output_Control == 255)
             {
-                textBoxFieldControl.Text = "n/a";
-                hBarFieldControl.Value = 0;
+                textBoxFieldControl2.Text = "n/a";
+                hBarFieldControl2.Value = 0;
             }
             else
             {
-                textBoxFieldControl.Text = regLeader.last_Percent_Output_Control.ToString();
-                hBarFieldControl.Value = (int)regLeader.last_Percent_Output_Control;
+                textBoxFieldControl2.Text = regFollower.last_Percent_Output_Control.ToString();
+                hBarFieldControl2.Value = (int)regFollower.last_Percent_Output_Control;
             }
 
             textBoxGenStatus2.Text = regFollower.last_Alternator_Status;

@@ -212,6 +212,8 @@ namespace TalraLix
         {
             updateGauges();
             updateGauges2();
+            // The data lights light for messages newer than the last one this tick saw.
+            last_Message_Received = mSession.lastJ1939Msg;
         }
 
         private void timerDeviceName_Tick(object sender, EventArgs e)

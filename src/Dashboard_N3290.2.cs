@@ -103,6 +103,7 @@ namespace TalraLix
     private void backgroundWorkerComment_DoWork(object sender, DoWorkEventArgs e)
     {
       string strComment = string.Empty;
+      myCommentForDataLog = string.Empty;
       // The input box limits the comment to 100 characters.
       DialogResult isOk = InputBox.Show("Session Comment", "Enter your comment (max 100 characters)", 100, ref strComment);
       if (isOk == DialogResult.OK)
@@ -114,9 +115,7 @@ namespace TalraLix
           // traffic came from the follower. That is where it lands in the session log.
           myCommentMSGCount = regLeader.last_Message_Number;
           myCommentMSGTime = regLeader.last_Message_Milliseconds;
-          // The comment is scrubbed so it is fit for a file name. An empty or blank entry leaves
-          // myCommentForDataLog as it was, so an earlier comment would be written again on
-          // completion.
+          // The comment is scrubbed so it is fit for a file name.
           myCommentForDataLog = Util.ScrubFileName(strComment);
         }
       }

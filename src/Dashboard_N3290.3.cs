@@ -362,12 +362,12 @@ namespace TalraLix
                 textBoxPercentField2.Text = regFollower.last_Percent_Output.ToString();
                 hBarField2.Value = (int)regFollower.last_Percent_Output;
             }
-            if (regLeader.last_Percent_Output_Control == 255) { //Set to 255 if out of range
-                textBoxFieldControl.Text = "n/a";
-                hBarFieldControl.Value = 0;
+            if (regFollower.last_Percent_Output_Control == 255) { //Set to 255 if out of range
+                textBoxFieldControl2.Text = "n/a";
+                hBarFieldControl2.Value = 0;
             } else {
-                textBoxFieldControl.Text = regLeader.last_Percent_Output_Control.ToString();
-                hBarFieldControl.Value = (int)regLeader.last_Percent_Output_Control;
+                textBoxFieldControl2.Text = regFollower.last_Percent_Output_Control.ToString();
+                hBarFieldControl2.Value = (int)regFollower.last_Percent_Output_Control;
             }
 
             // The follower status is copied without a marker check. The follower panel shows no

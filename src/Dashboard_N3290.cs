@@ -432,6 +432,8 @@ namespace TalraLix {
       {
          this.updateGauges(); //Gauges for leader
          this.updateGauges2(); //Gauges for follower
+         // The data lights light for messages newer than the last one this tick saw.
+         last_Message_Received = mSession.lastJ1939Msg;
       }
 
       #endregion Form utility functions
