@@ -12,8 +12,7 @@ using Xunit;
 namespace TalraLix.Tests
 {
     /// <summary>
-    /// A scratch home folder (so Documents\SOLMEDEX Data Logs lands in it), the simulated bus's
-    /// frame files, and one UI thread for every form.
+    /// A scratch folder, the simulated bus's frame files, and one UI thread for every form.
     /// </summary>
     static class TestSupport
     {
@@ -28,7 +27,6 @@ namespace TalraLix.Tests
         {
             Home = Path.Combine(Path.GetTempPath(), "talralix-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Home);
-            Environment.SetEnvironmentVariable("HOME", Home);
             Frames = Path.Combine(Home, "frames.txt");
             Sent = Path.Combine(Home, "sent.txt");
             Environment.SetEnvironmentVariable("TALRALIX_BUS_FRAMES", Frames);
@@ -55,7 +53,7 @@ namespace TalraLix.Tests
 
         public static string LogFolder
         {
-            get { return Path.Combine(Home, "SOLMEDEX Data Logs"); }
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "SOLMEDEX Data Logs"); }
         }
 
         /// <summary>Writes the frames the bus hands out, and empties the sent-frames file.</summary>
