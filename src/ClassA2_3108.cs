@@ -734,8 +734,8 @@ namespace TalraLix
                     {
                         if (!line.Contains(";"))
                         {
-                            // Lines containing " Rx " are skipped.
-                            if (!line.Contains(" Rx "))
+                            // Only received (Rx) lines are decoded.
+                            if (line.Contains(" Rx "))
                             {
                                 string[] items = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
@@ -750,7 +750,7 @@ namespace TalraLix
                                     items[1] = items[1].Substring(0, i);
                                 }
                                 j1939_msg.timeStamp = UInt32.Parse(items[1]);
-                                j1939_msg.ID = UInt32.Parse(items[2], System.Globalization.NumberStyles.HexNumber);
+                                j1939_msg.ID = UInt32.Parse(items[4], System.Globalization.NumberStyles.HexNumber);
                                 j1939_msg.dataLength = Int16.Parse(items[6]);
                                 for (int i2 = 0; i2 < j1939_msg.dataLength; i2++)
                                 {

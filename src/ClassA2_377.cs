@@ -757,9 +757,9 @@ namespace TalraLix
 				{
 					while ((strLine = sr.ReadLine()) != null)
 					{
-						// Only lines with ';' and without " Rx " are parsed; a bad line throws to
+						// Only received lines, without ';', are parsed; a bad line throws to
 						// the outer catch, which ends reading and returns the rows added so far.
-						if (strLine.Contains(";") && !strLine.Contains(" Rx "))
+						if (!strLine.Contains(";") && strLine.Contains(" Rx "))
 						{ // CENTINEL Log file
 							// An empty separator array makes Split break on any whitespace.
 							string[] strSplitLine = strLine.Split(new char[] { }, StringSplitOptions.RemoveEmptyEntries);

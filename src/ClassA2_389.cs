@@ -476,7 +476,7 @@ namespace TalraLix
 
 		/// <summary>
 		/// Parses each logged frame line into a J1939Message. Only frames from DeviceAddress are
-		/// translated. Lines containing ";" or " Rx " are skipped. Any parse error ends reading and
+		/// translated. Only received (Rx) lines without ";" are translated. Any parse error ends reading and
 		/// returns the rows gathered so far.
 		/// </summary>
 		public DataTable TranslateSessionSource(string fileName)
@@ -493,7 +493,7 @@ namespace TalraLix
 					{
 						if (!s.Contains(";"))
 						{
-							if (!s.Contains(" Rx "))
+							if (s.Contains(" Rx "))
 							{
 								// An empty separator array makes Split break on whitespace.
 								string[] substrings = s.Split(new char[] { }, StringSplitOptions.RemoveEmptyEntries);
@@ -505,7 +505,7 @@ namespace TalraLix
 								// a whole uint.
 								if (-1 != indexFoundPeriod) { substrings[1] = substrings[1].Substring(0, indexFoundPeriod); }
 								myJ1939Message.timeStamp = Convert.ToUInt32(substrings[1]);
-								myJ1939Message.ID = Convert.ToUInt32(substrings[2], 16);
+								myJ1939Message.ID = Convert.ToUInt32(substrings[4], 16);
 								myJ1939Message.dataLength = Convert.ToInt16(substrings[6]);
 								for (int i = 0; i < myJ1939Message.dataLength; i++)
 								{

@@ -552,9 +552,9 @@ namespace TalraLix
                 {
                     while ((line = sr.ReadLine()) != null)
                     {
-                        // Comment lines and lines containing " Rx " are skipped. Any other line
+                        // Comment lines are skipped and only received (Rx) lines are decoded. Such a line
                         // must have the numbered token layout parsed below.
-                        if (!line.Contains(";") && !line.Contains(" Rx "))
+                        if (!line.Contains(";") && line.Contains(" Rx "))
                         {
                             string[] lines = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
@@ -575,7 +575,7 @@ namespace TalraLix
 
                             // Token 2 is the identifier in hex, token 6 the data length, and the
                             // data bytes start at token 7.
-                            newMsg.ID = Convert.ToUInt32(lines[2], 16);
+                            newMsg.ID = Convert.ToUInt32(lines[4], 16);
                             newMsg.dataLength = Convert.ToInt16(lines[6]);
                             for (int i = 0; i < newMsg.dataLength; i++)
                             {

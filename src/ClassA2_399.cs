@@ -768,8 +768,8 @@ namespace TalraLix
                     {
                         if (myLine.Contains(";") == false)
                         {
-                            // Lines containing " Rx " are skipped.
-                            if ((myLine.Contains(" Rx ") == false))
+                            // Only received (Rx) lines are decoded.
+                            if (myLine.Contains(" Rx "))
                             {
                                 String[] words = myLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
                                 J1939Message newMsg = new J1939Message();
@@ -785,7 +785,7 @@ namespace TalraLix
                                     words[1] = words[1].Substring(0, iDot);
                                 }
                                 newMsg.timeStamp = Convert.ToUInt32(words[1]);
-                                newMsg.ID = Convert.ToUInt32(words[2], 16);
+                                newMsg.ID = Convert.ToUInt32(words[4], 16);
                                 newMsg.dataLength = Convert.ToInt16(words[6]);
                                 // A malformed line throws here and stops reading the rest of the
                                 // file through the outer catch. The rows read so far are kept.

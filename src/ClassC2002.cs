@@ -390,18 +390,18 @@ namespace TalraLix
                     {
                         if (!sLine.Contains(";")) // filter comments
                         {
-                            // Lines containing " Rx " are skipped. Every other line must have at
+                            // Only received (Rx) lines are decoded. Each must have at
                             // least 15 tokens, or parsing throws and the outer catch ends the
                             // read.
-                            if (!sLine.Contains(" Rx "))
+                            if (sLine.Contains(" Rx "))
                             {
                                 // Pass in single string line
                                 string[] dataTokens = sLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
 
-                                uint msgCount = UInt32.Parse(dataTokens[0].ToString());
+                                uint msgCount = UInt32.Parse(dataTokens[0].ToString().TrimEnd(')'));
                                 uint msgMilliseconds = UInt32.Parse(dataTokens[1].ToString());
-                                // Token 4 is the frame identifier in hex.
-                                uint msgPGN = Convert.ToUInt32(dataTokens[4], 16);
+                                // Token 4 is the frame identifier in hex; the PGN is its bits 8 to 23.
+                                uint msgPGN = (Convert.ToUInt32(dataTokens[4], 16) >> 8) & 0xFFFF;
                                 // The source address is the last two hex characters of the
                                 // identifier; for example, 18FFD41E gives "1E".
                                 string SA = dataTokens[4].ToString().Substring(6, 2);

@@ -291,30 +291,28 @@ namespace TalraLix
                                 }
                                 else if (dfLineUpper.Contains("; DEVICE SELECTED:"))
                                 {
-                                    // The hard-coded Substring offsets must match the prefix text
-                                    // of each header variant. Where an offset is shorter than the
-                                    // prefix, part of the prefix remains in the stored name.
-                                    dfDevice1A_NameSelected = line.Substring(19).Trim();
+                                    // The name follows the colon of each header variant.
+                                    dfDevice1A_NameSelected = line.Substring(line.IndexOf(':') + 1).Trim();
                                 }
                                 else if (dfLineUpper.Contains("; SOLMEDEX DEVICE LEADER/SINGLE:"))
                                 {
-                                    dfDevice1A_NameSelected = line.Substring(28).Trim();
+                                    dfDevice1A_NameSelected = line.Substring(line.IndexOf(':') + 1).Trim();
                                 }
                                 else if (dfLineUpper.Contains("; SOLMEDEX REGULATOR LEADER/SINGLE:"))
                                 {
-                                    dfDevice1A_NameSelected = line.Substring(30).Trim();
+                                    dfDevice1A_NameSelected = line.Substring(line.IndexOf(':') + 1).Trim();
                                 }
                                 else if (dfLineUpper.Contains("; SOLMEDEX REGULATOR:"))
                                 {
-                                    dfDevice1A_NameSelected = line.Substring(16).Trim();
+                                    dfDevice1A_NameSelected = line.Substring(line.IndexOf(':') + 1).Trim();
                                 }
                                 else if (dfLineUpper.Contains("; SOLMEDEX REGULATOR FOLLOWER:"))
                                 {
-                                    dfDevice2B_NameSelected = line.Substring(26).Trim();
+                                    dfDevice2B_NameSelected = line.Substring(line.IndexOf(':') + 1).Trim();
                                 }
                                 else if (dfLineUpper.Contains("; SOLMEDEX DEVICE FOLLOWER:"))
                                 {
-                                    dfDevice2B_NameSelected = line.Substring(23).Trim();
+                                    dfDevice2B_NameSelected = line.Substring(line.IndexOf(':') + 1).Trim();
                                 }
                                 else if (dfLineUpper.Contains("; FORCE DEVICE"))
                                 {
@@ -521,7 +519,7 @@ namespace TalraLix
                                         // The value is (hex - 400) / 16 using integer division.
                                         // For example 0x1F4 = 500 gives (500-400)/16 = 6.
                                         double val = (int.Parse(
-                                                line.Substring(line.Length - 23, 11).Replace(" ", string.Empty), System.Globalization.NumberStyles.HexNumber) - 400) / 16;
+                                                line.Substring(line.Length - 24, 11).Replace(" ", string.Empty), System.Globalization.NumberStyles.HexNumber) - 400) / 16;
                                         dfLogPointer = Convert.ToInt32(val);
                                     }
                                     catch

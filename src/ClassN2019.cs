@@ -117,7 +117,7 @@ namespace TalraLix
 
             try 
             {
-                // Parses a text capture. Lines containing ';' or " Rx " are skipped. Fields are
+                // Parses a text capture. Only received (Rx) lines without ';' are decoded. Fields are
                 // whitespace-split: 0 is the number, 1 is the time (anything after a '.' is
                 // dropped), 2 is the hex ID, 6 is the hex length, and data starts at 7.
                 using (StreamReader file = new StreamReader(fileName))
@@ -126,19 +126,19 @@ namespace TalraLix
                     {
                         if(!lineData.Contains(";"))
                         {
-                            if (!lineData.Contains(" Rx "))
+                            if (lineData.Contains(" Rx "))
                             {
                                 string[] row = lineData.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
                                 J1939Message myJ1939 = new J1939Message();
 
-                                myJ1939.number = Convert.ToUInt32(row[0]);
+                                myJ1939.number = Convert.ToUInt32(row[0].TrimEnd(')'));
 
                                 int timestamp = row[1].IndexOf('.');
                                 if (-1 != timestamp)
                                     row[1] = row[1].Substring(0, timestamp);
                                 myJ1939.timeStamp = Convert.ToUInt32(row[1]);
 
-                                myJ1939.ID = Convert.ToUInt32(row[2], 16);
+                                myJ1939.ID = Convert.ToUInt32(row[4], 16);
                                 myJ1939.dataLength = Convert.ToByte(row[6], 16);
 
                                 // DATA must be large enough for the length field. A malformed line

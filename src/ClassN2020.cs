@@ -157,7 +157,7 @@ namespace TalraLix
                     while ((line = srCAM.ReadLine()) != null)
                     {
                         // No guarantee this header was included in the original file, remove it if it shows (it's useless, no DATA elements)
-                        if (!line.Contains(";") && !line.Contains(" Rx "))
+                        if (!line.Contains(";") && line.Contains(" Rx "))
                         {
                             // Splitting on an empty separator array splits on any whitespace, and
                             // RemoveEmptyEntries collapses runs of spaces so field indexes stay

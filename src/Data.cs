@@ -117,7 +117,7 @@ namespace TalraLix
             foreach (FileInfo file in d.GetFiles("*.solmedex").OrderByDescending(f => f.LastWriteTime))
             {
                 string name = file.Name;
-                listBoxLogs.Items.Add(name.Substring(0, name.Length - 4));
+                listBoxLogs.Items.Add(Path.GetFileNameWithoutExtension(name));
                 cnt++;
             }
             labelFileCount.Text = cnt.ToString() + " data files found";
@@ -828,6 +828,7 @@ namespace TalraLix
             if (myDF.Device1E_NameIdentified == "C2002")
             {
                 DataTable myChartData = ClassC2002.TranslateSessionSource(logFileName);
+                myChartData.Columns.Add("msgMinutes", typeof(double));
                 myChartData.Columns.Add("Alternator_Speed_Scale", typeof(int));
                 myChartData.Columns.Add("Battery2_Temperature_C", typeof(int));
                 myChartData.Columns["HS_Voltage"].ColumnName = "Alternator_Voltage_28";
@@ -1102,7 +1103,7 @@ namespace TalraLix
                                 {
                                     // Integer division drops the sub-second part. For example,
                                     // 12345 ms becomes 12 s.
-                                    row["Seconds"] = (UInt64)row["Seconds"] / 1000;
+                                    row["Seconds"] = Convert.ToUInt64(row["Seconds"]) / 1000;
                                 }
 
                                 toCSV(myExportData, myCSVFile);
@@ -1202,6 +1203,8 @@ namespace TalraLix
                                     if (row[i] == DBNull.Value)     // Not sure what creates all the nulls...
                                         DeleteRow = true;
                                 }
+                                if (DeleteRow)
+                                    row.Delete();
                             }
                             myCondensedData.AcceptChanges();
                             toCSV(myCondensedData, myCSVFile);
@@ -1253,7 +1256,7 @@ namespace TalraLix
                 try
                 {
                     ClassA2_387 MyDevice = new ClassA2_387();
-                    DataTable myData = ClassA2_377.TranslateSessionSource(myDataFile);
+                    DataTable myData = ClassA2_387.TranslateSessionSource(myDataFile);
                     myData = MyDevice.CleanSessionForCustomer(myData);
                     toCSV(myData, myCSVFile);
                     MessageBox.Show("The data file has been exported to: \n " + myCSVFile, "File Exported");
@@ -1877,7 +1880,7 @@ namespace TalraLix
                             {
                                 myData.Columns.Remove("Time_Stamp");
                                 myData.Columns.Remove("Milliseconds");
-                                toCSV(myLogData, myCSVFile);
+                                toCSV(myData, myCSVFile);
                                 MessageBox.Show("The data file has been exported to: \n " + myCSVFile, "File Exported");
                                 System.Diagnostics.Process.Start(myCSVFile);
                             }

@@ -127,9 +127,9 @@ namespace TalraLix
             //msgRegID = Register ID
             //msgPGN = Parameter Group Number
 
-            //IC Register ID = 1, 12, 16, 17, 18, 21, 25, 43, 44, 64, 81, 84, 85
+            //IC Register ID = 1, 12, 16, 17, 18, 21, 43, 44, 64, 81, 84, 85
             if (msgRegID == 1 || msgRegID == 12 || msgRegID == 16 || msgRegID == 17 || msgRegID == 18 || msgRegID == 21 
-                || msgRegID == 25 || msgRegID == 43 || msgRegID == 44 || msgRegID == 64 || msgRegID == 81 
+                || msgRegID == 43 || msgRegID == 44 || msgRegID == 64 || msgRegID == 81 
                 || msgRegID == 84 || msgRegID == 85)
             {
                 // Within one register group, the PGN selects which byte layout applies. PGNs not

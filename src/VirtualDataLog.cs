@@ -209,8 +209,9 @@ namespace TalraLix
                 row["Number"] = number;
                 row["Milliseconds"] = milliseconds;
                 row["Bus"] = bus;
-                // Stores the comment text inside the Type column, with the "CM: " prefix.
-                row["Type"] = "CM: " + comment;
+                // The type is "CM" and the comment text is kept in the Data column.
+                row["Type"] = "CM";
+                row["Data"] = comment;
                 row["ID"] = 0;
                 row["Reserved"] = "";
                 row["DataLength"] = 0;
@@ -244,7 +245,7 @@ namespace TalraLix
                             // Comment lines start with ";" so that readers of the trace format
                             // treat them as comments.
                             file.WriteLine(";" + row["Number"].ToString().PadLeft(5) + ") " + row["Milliseconds"].ToString().PadLeft(13) + " 1" + "  " +
-                                                   row["Type"].ToString().PadRight(5) + " " + row["ID"]);
+                                                   row["Type"].ToString().PadRight(5) + " " + row["Data"]);
                         }
                         else
                         {

@@ -116,7 +116,7 @@ namespace TalraLix
                         // scan each line
                         if (!(line.Contains(";"))) // skip the header and comments that start with ";"
                         {
-                            if (!line.Contains(" Rx ")) // skip transmitted messages such as address claims and requests
+                            if (line.Contains(" Rx ")) // skip transmitted messages such as address claims and requests
                             {
                                 // load a message object with data line just read
                                 string[] strArray = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
@@ -139,8 +139,8 @@ namespace TalraLix
 
                                 myMsg.timeStamp = (UInt32)Convert.ToUInt32(strArray[1]);
 
-                                // third element hex ID
-                                myMsg.ID = (UInt32)Convert.ToUInt32(strArray[2], 16);
+                                // fifth element hex ID
+                                myMsg.ID = (UInt32)Convert.ToUInt32(strArray[4], 16);
 
                                 // the seventh element has # of data bytes
                                 myMsg.dataLength = (Int16)(Convert.ToInt16(strArray[6]));
