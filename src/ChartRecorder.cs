@@ -1,14 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
 
 namespace TalraLix
 {
     /// <summary>
-    /// Plots a session's chart table against msgMinutes, one series for each chart column the
-    /// table holds. Snapshot plots it once; Realtime keeps following the rows the session adds.
+    /// Plots a session's chart table against msgMinutes, one line for each chart column the table
+    /// holds. Snapshot plots it once; Realtime keeps following the rows the session adds. The
+    /// lines are drawn here with GDI+: Mono's DataVisualization Chart throws NotImplementedException
+    /// for chart areas and series.
     /// </summary>
     public class ChartRecorder : Form
     {
@@ -21,11 +24,17 @@ namespace TalraLix
             "Alternator_Temperature_C", "Battery_Temperature_C", "Battery2_Temperature_C", "Set_Point",
             "Alternator_Speed_Scale" };
 
+        private static readonly Color[] lineColors = {
+            Color.Red, Color.Blue, Color.Green, Color.Orange, Color.Purple, Color.Brown, Color.Teal, Color.Black, Color.Magenta };
+
         private System.ComponentModel.IContainer components;
-        private Chart chart1;
+        private PictureBox pictureBoxPlot;
         private Timer timerRealtime;
         private bool mRealtime = false;
         private int mRowsPlotted = -1;
+
+        // The points of each plotted column, in minutes and value.
+        internal Dictionary<string, List<PointF>> mSeries = new Dictionary<string, List<PointF>>();
 
         public ChartRecorder()
         {
@@ -50,35 +59,71 @@ namespace TalraLix
         }
 
         /// <summary>
-        /// Replots when the table has gained rows. The session adds rows on its reader thread, so a
-        /// read that meets a change half way is left for the next tick.
+        /// Collects the points again when the table has gained rows. The session adds rows on its
+        /// reader thread, so a read that meets a change half way is left for the next tick.
         /// </summary>
         private void plot()
         {
-            if (myChartData == null)
+            if (myChartData == null || !myChartData.Columns.Contains("msgMinutes"))
                 return;
             try
             {
                 if (myChartData.Rows.Count == mRowsPlotted)
                     return;
                 DataRow[] rows = myChartData.Select();
-                chart1.Series.Clear();
+                Dictionary<string, List<PointF>> series = new Dictionary<string, List<PointF>>();
                 foreach (string column in ChartColumns)
                 {
                     if (!myChartData.Columns.Contains(column))
                         continue;
-                    Series series = new Series(column) { ChartType = SeriesChartType.FastLine };
+                    List<PointF> points = new List<PointF>();
                     foreach (DataRow row in rows)
                     {
                         if (row[column] != DBNull.Value && row["msgMinutes"] != DBNull.Value)
-                            series.Points.AddXY(Convert.ToDouble(row["msgMinutes"]), Convert.ToDouble(row[column]));
+                            points.Add(new PointF(Convert.ToSingle(row["msgMinutes"]), Convert.ToSingle(row[column])));
                     }
-                    if (series.Points.Count > 0)
-                        chart1.Series.Add(series);
+                    if (points.Count > 0)
+                        series[column] = points;
                 }
+                mSeries = series;
                 mRowsPlotted = rows.Length;
+                pictureBoxPlot.Invalidate();
             }
             catch (InvalidOperationException) { }
+        }
+
+        private void pictureBoxPlot_Paint(object sender, PaintEventArgs e)
+        {
+            Rectangle area = new Rectangle(60, 20, pictureBoxPlot.Width - 240, pictureBoxPlot.Height - 60);
+            Graphics g = e.Graphics;
+            g.DrawRectangle(Pens.Gray, area);
+            List<PointF> all = mSeries.Values.SelectMany(p => p).ToList();
+            if (all.Count == 0 || area.Width <= 0 || area.Height <= 0)
+                return;
+            float minX = all.Min(p => p.X), maxX = Math.Max(all.Max(p => p.X), minX + 0.01f);
+            float minY = Math.Min(0, all.Min(p => p.Y)), maxY = Math.Max(all.Max(p => p.Y), minY + 1);
+            g.DrawString(minY.ToString("0.#"), Font, Brushes.Black, 4, area.Bottom - 8);
+            g.DrawString(maxY.ToString("0.#"), Font, Brushes.Black, 4, area.Top - 6);
+            g.DrawString(minX.ToString("0.##"), Font, Brushes.Black, area.Left, area.Bottom + 4);
+            g.DrawString(maxX.ToString("0.##") + " min", Font, Brushes.Black, area.Right - 40, area.Bottom + 4);
+            int index = 0;
+            foreach (KeyValuePair<string, List<PointF>> series in mSeries)
+            {
+                Color color = lineColors[index % lineColors.Length];
+                PointF[] points = series.Value.Select(p => new PointF(
+                    area.Left + (p.X - minX) / (maxX - minX) * area.Width,
+                    area.Bottom - (p.Y - minY) / (maxY - minY) * area.Height)).ToArray();
+                using (Pen pen = new Pen(color))
+                {
+                    if (points.Length > 1)
+                        g.DrawLines(pen, points);
+                    else
+                        g.DrawEllipse(pen, points[0].X - 2, points[0].Y - 2, 4, 4);
+                }
+                using (Brush brush = new SolidBrush(color))
+                    g.DrawString(series.Key, Font, brush, area.Right + 10, area.Top + 18 * index);
+                index++;
+            }
         }
 
         private void ChartRecorder_FormClosed(object sender, FormClosedEventArgs e)
@@ -105,25 +150,19 @@ namespace TalraLix
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            ChartArea chartArea1 = new ChartArea();
-            Legend legend1 = new Legend();
-            this.chart1 = new Chart();
+            this.pictureBoxPlot = new PictureBox();
             this.timerRealtime = new Timer(this.components);
-            ((System.ComponentModel.ISupportInitialize)(this.chart1)).BeginInit();
             this.SuspendLayout();
             // 
-            // chart1
+            // pictureBoxPlot
             // 
-            chartArea1.Name = "ChartArea1";
-            chartArea1.AxisX.Title = "Minutes";
-            chartArea1.AxisX.MajorGrid.LineColor = Color.LightGray;
-            chartArea1.AxisY.MajorGrid.LineColor = Color.LightGray;
-            this.chart1.ChartAreas.Add(chartArea1);
-            legend1.Name = "Legend1";
-            this.chart1.Legends.Add(legend1);
-            this.chart1.Dock = DockStyle.Fill;
-            this.chart1.Name = "chart1";
-            this.chart1.TabIndex = 0;
+            this.pictureBoxPlot.BackColor = Color.White;
+            this.pictureBoxPlot.Dock = DockStyle.Fill;
+            this.pictureBoxPlot.Name = "pictureBoxPlot";
+            this.pictureBoxPlot.TabIndex = 0;
+            this.pictureBoxPlot.TabStop = false;
+            this.pictureBoxPlot.Paint += new PaintEventHandler(this.pictureBoxPlot_Paint);
+            this.pictureBoxPlot.Resize += (s, e) => this.pictureBoxPlot.Invalidate();
             // 
             // timerRealtime
             // 
@@ -133,11 +172,10 @@ namespace TalraLix
             // ChartRecorder
             // 
             this.ClientSize = new Size(900, 500);
-            this.Controls.Add(this.chart1);
+            this.Controls.Add(this.pictureBoxPlot);
             this.Name = "ChartRecorder";
             this.Text = "Chart";
             this.FormClosed += new FormClosedEventHandler(this.ChartRecorder_FormClosed);
-            ((System.ComponentModel.ISupportInitialize)(this.chart1)).EndInit();
             this.ResumeLayout(false);
         }
     }

@@ -1,0 +1,107 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TalraLix.Tests
+{
+    /// <summary>
+    /// The Data screen on a small N3280 log in the data-log folder, in the layout VirtualDataLog
+    /// writes.
+    /// </summary>
+    public class DataTests : IDisposable
+    {
+        readonly string name = "data-test-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        public DataTests()
+        {
+            Directory.CreateDirectory(TestSupport.LogFolder);
+            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, name + ".solmedex"), new[]
+            {
+                ";$FILEVERSION=1.3",
+                ";",
+                ";0.3.1.40",
+                "; Session: bench",
+                ";   Start time: Mon 14/Dec/2026 10:00:00.000",
+                "; Device Selected: N3280",
+                "     1)             0 81  Rx    18FFE01A -  8    2F 00 00 00 FF FF 12 FF ",
+                "     2)         60000 81  Rx    18FEF71A -  8    00 00 38 02 40 02 30 02 ",
+                "     3)        120000 81  Rx    18FEF71A -  8    00 00 40 02 40 02 38 02 ",
+                ";    3)        120000 1  CM    checked the belt",
+            });
+        }
+
+        public void Dispose()
+        {
+            foreach (string file in Directory.GetFiles(TestSupport.LogFolder, name + "*"))
+                File.Delete(file);
+        }
+
+        static T Field<T>(Form form, string field)
+        {
+            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void Click(Form form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        Data OpenWithTheLogChosen()
+        {
+            Data data = TestSupport.OnUi(() => new Data());
+            TestSupport.OnUi(() => data.Show());
+            TestSupport.OnUi(() => Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
+            return data;
+        }
+
+        [Fact]
+        public void TheListNamesTheLogAndItsSummaryTellsDeviceAndCounts()
+        {
+            Data data = OpenWithTheLogChosen();
+            string summary = TestSupport.OnUi(() => Field<RichTextBox>(data, "richTextBoxSummary").Text);
+            Assert.Contains("Session Name: bench", summary);
+            Assert.Contains("Selected= N3280  Identified= N3280  SoftVersion= 1.2", summary);
+            Assert.Contains("Rx=3  Tx=0  DL=0  Comments=1", summary);
+            Assert.True(TestSupport.OnUi(() => Field<Button>(data, "buttonExportSession").Enabled));
+            TestSupport.OnUi(() => data.Close());
+        }
+
+        [Fact]
+        public void ExportSessionWritesTheDecodedRowsAndTheComments()
+        {
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = OpenWithTheLogChosen();
+                // Mono runs a file that Process.Start is given rather than handing it to a desktop
+                // handler, so opening the written CSV fails here.
+                Exception opening = Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => Click(data, "buttonExportSession_Click")));
+                Assert.IsType<System.ComponentModel.Win32Exception>(opening.InnerException.InnerException);
+                string csv = Path.Combine(TestSupport.LogFolder, name + ".csv");
+                string[] lines = File.ReadAllLines(csv);
+                int voltage = lines[0].Split(',').ToList().IndexOf("Alternator_Voltage_28");
+                Assert.True(voltage >= 0, lines[0]);
+                Assert.Equal(new[] { "28.4", "28.8" }, lines.Skip(1).Select(l => l.Split(',')).Where(f => f.Length > voltage && f[voltage] != "").Select(f => f[voltage]).ToArray());
+                Assert.Contains(lines, l => l.Contains("CM    checked the belt"));
+                TestSupport.OnUi(() => data.Close());
+            }
+        }
+
+        [Fact]
+        public void GraphSessionChartsTheDecodedValues()
+        {
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = OpenWithTheLogChosen();
+                TestSupport.OnUi(() => Click(data, "buttonGraphSession_Click"));
+                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                DataTable table = chart.myChartData;
+                Assert.Equal(new[] { 28.4f, 28.8f }, table.Rows.Cast<DataRow>().Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray());
+                TestSupport.OnUi(() => { chart.Close(); data.Close(); });
+            }
+        }
+    }
+}
