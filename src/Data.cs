@@ -772,7 +772,7 @@ namespace TalraLix
                     if (listBoxLogs.SelectedItem.ToString().Length > 0)
                     {
                         string myFile = myDataPath + "\\" + selecteditem.ToString();    // Remember listbox stripped the .solmedex
-                        Upload("ftp://203.0.113.10", "<ftp-user>", "<ftp-password>", myFile + ".solmedex");
+                        Upload(Properties.Settings.Default.uploadServer, "<ftp-user>", "<ftp-password>", myFile + ".solmedex");
                         cnt++;
 
                         // Rename file after upload so you don't resubmit
@@ -1021,7 +1021,7 @@ namespace TalraLix
                     }
                     else
                     {
-                        MessageBox.Show("Unable to export 1A data file!", "No data found");
+                        MessageBox.Show("Unable to export 2B data file!", "No data found");
                     }
                 }
                 Cursor.Current = Cursors.Default;
@@ -1220,7 +1220,7 @@ namespace TalraLix
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show("An error occured while attempting to process this N2020 data file: \r\n" + ex.Message, "Error");
+                    MessageBox.Show("An error occured while attempting to process this A2-346 data file: \r\n" + ex.Message, "Error");
                 }
 
                 Cursor.Current = Cursors.Default;

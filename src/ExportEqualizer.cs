@@ -199,9 +199,8 @@ namespace TalraLix
                             for (int i = 6; i < tokens.Count(); i++) { sCanMsg += tokens[i] + " "; }
                             sCanMsg = sCanMsg.Trim();
 
-                            // The first received line whose PGN field is not "1E" ends the whole
-                            // read. The rows gathered so far are still stored below.
-                            if (sPGN != "1E") { break; }
+                            // Received lines from other sources than 1E are passed over.
+                            if (sPGN != "1E") { continue; }
                             // Convert.ToUInt32 throws on a non-numeric data field. The catch below
                             // then drops the whole table.
                             Translate.translateMessage(Convert.ToUInt32(sData), myDF.Device1E_ID, sCanMsg, iRecNumber, lastTime, dt);
@@ -222,7 +221,7 @@ namespace TalraLix
             }
             catch (Exception ex)
             {
-                MessageBox.Show("An error occured while attempting to process a C2092 data log file: \r\n" + ex.Message, "Problem Opening Data Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("An error occured while attempting to process a C2002 data log file: \r\n" + ex.Message, "Problem Opening Data Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
@@ -268,7 +267,7 @@ namespace TalraLix
                     file.Close();
                 }
 
-                using (StreamWriter file2 = new StreamWriter(myDataFileName.Remove(myDataFileName.Length - 7) + "final.csv"))
+                using (StreamWriter file2 = new StreamWriter(System.IO.Path.ChangeExtension(myDataFileName, null) + "final.csv"))
                 {
                     file2.WriteLine(" Debug Count, Rec Number, LS Volts, HS Volts, Mode, Remote Sense, Current Limit, Out Amps, Duty Cycle, Battery C, Heatsink C, PCB C, Raw Data");
                     countStart = Unknown_Data + 1;

@@ -92,5 +92,14 @@ namespace TalraLix.Properties {
                 this["identifyDeviceDelay"] = value;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("ftp://203.0.113.10")]
+        public string uploadServer {
+            get {
+                return ((string)(this["uploadServer"]));
+            }
+        }
     }
 }
