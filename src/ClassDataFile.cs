@@ -356,6 +356,9 @@ namespace TalraLix
                             dfMessageCount_Rx++;
                             //Rx          18FFCC30   8          60 08 72 01 00 04 73 00
                             string[] myStringArray = dfLineUpper.Split(' '); // NO carriage return or line feed
+                            // The eight data bytes end the line, in the recorder's layout and in the
+                            // PCAN import's, so d is the index of the first.
+                            int d = myStringArray.Length - 8;
                             uint u32;
                             // find & extract dev ID
                             int idx = dfLineUpper.IndexOf("FFE0"); // find PGN FFE0
@@ -387,16 +390,15 @@ namespace TalraLix
                                             // ignored.
                                             if (0 != dfDevice1A_ID)
                                                 break;
-                                            // For source 0x1a the ID is four bytes, taken from
-                                            // fields 10 down to 7 in reverse order. For source
-                                            // 0x30 it is two bytes, from fields 8 and 7. For
-                                            // example, fields 7..10 = "01 02 03 04" give
+                                            // For source 0x1a the ID is the first four data
+                                            // bytes in reverse order. For source 0x30 it is the
+                                            // first two. For example, data "01 02 03 04" give
                                             // "04030201". A short line makes the index throw, and
                                             // that exception ends the whole file parse.
                                             if (0x1a == snbSnI)
-                                                startTimeString = myStringArray[10] + myStringArray[9] + myStringArray[8] + myStringArray[7];
+                                                startTimeString = myStringArray[d + 3] + myStringArray[d + 2] + myStringArray[d + 1] + myStringArray[d];
                                             else
-                                                startTimeString = myStringArray[8] + myStringArray[7];
+                                                startTimeString = myStringArray[d + 1] + myStringArray[d];
                                             u32 = Convert.ToUInt32(startTimeString, 16);
                                             startTimeString = Devices.findDeviceName(u32);
                                             // An unknown ID returns an empty name, leaves the ID
@@ -405,9 +407,9 @@ namespace TalraLix
                                             {
                                                 dfDevice1A_ID = u32;
                                                 dfDevice1A_NameIdentified = startTimeString;
-                                                // Field 13 gets a dot after its first character, for
+                                                // Data byte 6 gets a dot after its first character, for
                                                 // example "12" becomes "1.2".
-                                                dfDevice1A_SoftwareVersion = myStringArray[13].Insert(1, ".");
+                                                dfDevice1A_SoftwareVersion = myStringArray[d + 6].Insert(1, ".");
                                             }
                                             break;
                                         case 0x2b: // SOLMEDEX Device/Regulator Follower
@@ -415,29 +417,29 @@ namespace TalraLix
                                             if (0 != dfDevice2B_ID)
                                                 break;
                                             if (0x2b == snbSnI)
-                                                startTimeString = myStringArray[10] + myStringArray[9] + myStringArray[8] + myStringArray[7];
+                                                startTimeString = myStringArray[d + 3] + myStringArray[d + 2] + myStringArray[d + 1] + myStringArray[d];
                                             else
-                                                startTimeString = myStringArray[8] + myStringArray[7];
+                                                startTimeString = myStringArray[d + 1] + myStringArray[d];
                                             u32 = Convert.ToUInt32(startTimeString, 16);
                                             startTimeString = Devices.findDeviceName(u32);
                                             if (startTimeString.Length > 0)
                                             {
                                                 dfDevice2B_ID = u32;
                                                 dfDevice2B_NameIdentified = startTimeString;
-                                                dfDevice2B_SoftwareVersion = myStringArray[13].Insert(1, ".");
+                                                dfDevice2B_SoftwareVersion = myStringArray[d + 6].Insert(1, ".");
                                             }
                                             break;
                                         case 0x1e: // SOLMEDEX Device Leader
                                             if (0 != dfDevice1E_ID)
                                                 break;
-                                            startTimeString = myStringArray[10] + myStringArray[9] + myStringArray[8] + myStringArray[7];
+                                            startTimeString = myStringArray[d + 3] + myStringArray[d + 2] + myStringArray[d + 1] + myStringArray[d];
                                             u32 = Convert.ToUInt32(startTimeString, 16);
                                             startTimeString = Devices.findDeviceName(u32);
                                             if (startTimeString.Length > 0)
                                             {
                                                 dfDevice1E_ID = u32;
                                                 dfDevice1E_NameIdentified = startTimeString;
-                                                dfDevice1E_SoftwareVersion = myStringArray[13].Insert(1, ".");
+                                                dfDevice1E_SoftwareVersion = myStringArray[d + 6].Insert(1, ".");
                                             }
                                             break;
                                         case 244: // aftertreatment
@@ -447,14 +449,14 @@ namespace TalraLix
                                             // one identified is kept.
                                             if ((0 == dfDevice1E_ID))
                                             {
-                                                startTimeString = myStringArray[10] + myStringArray[9] + myStringArray[8] + myStringArray[7];
+                                                startTimeString = myStringArray[d + 3] + myStringArray[d + 2] + myStringArray[d + 1] + myStringArray[d];
                                                 u32 = Convert.ToUInt32(startTimeString, 16);
                                                 startTimeString = Devices.findDeviceName(u32);
                                                 if (startTimeString.Length > 0)
                                                 {
                                                     dfDevice1E_ID = u32;
                                                     dfDevice1E_NameIdentified = startTimeString;
-                                                    dfDevice1E_SoftwareVersion = myStringArray[13].Insert(1, ".");
+                                                    dfDevice1E_SoftwareVersion = myStringArray[d + 6].Insert(1, ".");
                                                 }
                                             }
                                             break;

@@ -320,15 +320,15 @@ namespace TalraLix
 
                             if (line.ToUpper().Contains("RX"))  // Only interested in received data
                             {
-                                if (substrings[2] == "RX")  // PEAK API structure: [0]Line Num,[1]Msg_Milliseconds,[2]RxTx,[3]ID,[4]DLC,[5]PCS,[6]DATA
+                                if (substrings[2] == "RX")  // PCAN import structure: [0]Line Num,[1]Msg_Milliseconds,[2]RxTx,[3]PGN,[4]SA,[5]DLC,[6]DATA
                                 {
                                     UInt32.TryParse(substrings[0].Replace(")", ""), out myMessage_Milliseconds);
                                     UInt32.TryParse(substrings[1], out myMessage_Microseconds);
                                     myRxTx = substrings[2];
-                                    UInt32 tempMID = Convert.ToUInt32(substrings[3], 16);     // PGN and SA in Extended Form
-                                    // The 29-bit extended ID holds the PGN in bits 8 to 23 and the
-                                    // source address in the low byte. For example, 0x18FFCC1A
-                                    // gives PGN 0xFFCC and source 0x1A.
+                                    UInt32 tempMID = Convert.ToUInt32(substrings[3] + substrings[4], 16);     // PGN and SA
+                                    // The PGN is in bits 8 to 23 and the source address in the
+                                    // low byte. For example, FFCC and 1A give PGN 0xFFCC and
+                                    // source 0x1A.
                                     UInt32 myPGN = 0xFFFF & (tempMID >> 8);
                                     Byte mySource = (Byte)tempMID;
                                     myJ1939DLC = Convert.ToByte(substrings[5], 16);      // Data Length Code
