@@ -110,6 +110,8 @@ namespace TalraLix.Tests
         public sealed class DialogAnswerer : IDisposable
         {
             public readonly List<string> Messages = new List<string>();
+            /// <summary>The file an open-file dialog is answered with.</summary>
+            public string FileToOpen;
             System.Windows.Forms.Timer timer;
 
             public DialogAnswerer(string inputText = "")
@@ -127,6 +129,12 @@ namespace TalraLix.Tests
                             {
                                 form.Controls.OfType<TextBox>().First().Text = inputText;
                                 form.DialogResult = DialogResult.OK;
+                            }
+                            else if (FileToOpen != null && form.Controls.OfType<ComboBox>().Any() && form.Controls.OfType<Button>().Any(b => b.Text == "Open"))
+                            {
+                                // Mono's file dialog: the editable combo box holds the file name.
+                                form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileToOpen;
+                                form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
                             }
                             else if (form is SOLMEDEX_DeviceSelectDialog || form is AdapterSelectDialog)
                             {

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TalraLix.Tests
+{
+    /// <summary>
+    /// The Data screen's imports. Their buttons show only on the safe domain, so the tests call
+    /// the handlers themselves; the file to import is given to the open-file dialog.
+    /// </summary>
+    public class ImportTests
+    {
+        static void Click(Form form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        static string[] Import(string handler, string file, string[] lines)
+        {
+            File.WriteAllLines(file, lines);
+            using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer { FileToOpen = file })
+            {
+                Data data = TestSupport.OnUi(() => new Data());
+                TestSupport.OnUi(() => data.Show());
+                TestSupport.OnUi(() => Click(data, handler));
+                TestSupport.OnUi(() => data.Close());
+                return answers.Messages.ToArray();
+            }
+        }
+
+        [Theory]
+        [InlineData(";$FILEVERSION=1.3", "     1)         0.500 1  Rx     18FFE01A -  8    2F 00 00 00 FF FF 12 FF", "     2)     60000.250 1  Rx     18FEF71A -  8    00 00 38 02 40 02 30 02")]
+        [InlineData(";$FILEVERSION=1.1", "     1)         0.5  Rx         18FFE01A  8  2F 00 00 00 FF FF 12 FF", "     2)     60000.2  Rx         18FEF71A  8  00 00 38 02 40 02 30 02")]
+        public void APcanTraceBecomesALogThatNamesItsDevice(string version, string identity, string voltage)
+        {
+            string name = "trace-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] messages = Import("buttonImportPCAN_Click", Path.Combine(TestSupport.Home, name + ".trc"), new[] { version, ";   comment", identity, voltage });
+            Assert.Contains("Conversion successful!", messages);
+
+            string log = Path.Combine(TestSupport.LogFolder, name + ".solmedex");
+            Assert.Equal(new[] { version, ";   comment", "1 0 Rx FFE0 1A 8 2F 00 00 00 FF FF 12 FF", "2 60000 Rx FEF7 1A 8 00 00 38 02 40 02 30 02" }, File.ReadAllLines(log));
+            ClassDataFile summary = new ClassDataFile(log);
+            Assert.Equal(0x2Fu, summary.Device1A_ID);
+            Assert.Equal("N3280", summary.Device1A_NameIdentified);
+
+            // The imported log exports its decoded values.
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = TestSupport.OnUi(() => new Data());
+                TestSupport.OnUi(() => data.Show());
+                TestSupport.OnUi(() => ((ListBox)typeof(Data).GetField("listBoxLogs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(data)).SelectedItem = name);
+                // Opening the CSV afterwards fails under Mono (see DataTests).
+                Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => Click(data, "buttonExportSession_Click")));
+                TestSupport.OnUi(() => data.Close());
+            }
+            string csv = Path.Combine(TestSupport.LogFolder, name + ".csv");
+            Assert.Contains(File.ReadAllLines(csv), l => l.Split(',').Contains("28.4"));
+            File.Delete(csv);
+            File.Delete(log);
+        }
+    }
+}
