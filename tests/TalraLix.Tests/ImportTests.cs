@@ -61,5 +61,26 @@ namespace TalraLix.Tests
             File.Delete(csv);
             File.Delete(log);
         }
+
+        [Fact]
+        public void ATextLogBecomesARawLogOfTheDataLogFrames()
+        {
+            string name = "text-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] messages = Import("buttonImportTextLog_Click", Path.Combine(TestSupport.Home, name + ".log"), new[]
+            {
+                "; equalizer capture",
+                "1   18FFE01E   8   36 00 00 00 FF FF 01 FF",
+                "2   18FFCC1E   8   00 01 02 03 04 05 06 07",
+                "3   18FFCC1E   8   10 11 12 13 14 15 16 17",
+            });
+            Assert.Contains("Conversion successful!", messages);
+            string raw = Path.Combine(TestSupport.LogFolder, name + "raw.solmedex");
+            Assert.Equal(new[] { "; equalizer capture", "1 0 DL FFCC 1E 00 01 02 03 04 05 06 07", "2 0 DL FFCC 1E 10 11 12 13 14 15 16 17" }, File.ReadAllLines(raw));
+            // A 1E device's log is also rebuilt into its CSV.
+            string csv = Path.Combine(TestSupport.LogFolder, name + "rawfinal.csv");
+            Assert.True(File.Exists(csv), string.Join("|", messages));
+            File.Delete(raw);
+            File.Delete(csv);
+        }
     }
 }
