@@ -103,5 +103,24 @@ namespace TalraLix.Tests
                 TestSupport.OnUi(() => { chart.Close(); data.Close(); });
             }
         }
+
+        [Fact]
+        public void DoubleClickOpensTheLogInTheEditor()
+        {
+            string opened = Path.Combine(TestSupport.Home, "opened-" + name + ".txt");
+            string editor = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(DataTests).Assembly.Location), "../../../../../stubs/desktop"));
+            Environment.SetEnvironmentVariable("PATH", editor + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("TALRALIX_OPENED", opened);
+            Data data = OpenWithTheLogChosen();
+            TestSupport.OnUi(() => typeof(Data).GetMethod("listBoxLogs_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(data, new object[] { data, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
+            Assert.True(TestSupport.WaitFor(() => File.Exists(opened)));
+            // Mono reads the backslashes of the program's Windows-style path as escapes, so only
+            // the ends of the path arrive as written.
+            string asked = File.ReadAllText(opened).Trim();
+            Assert.StartsWith("notepad.exe " + Environment.GetFolderPath(Environment.SpecialFolder.Personal), asked);
+            Assert.EndsWith(name + ".solmedex", asked);
+            TestSupport.OnUi(() => data.Close());
+        }
     }
 }

@@ -82,5 +82,27 @@ namespace TalraLix.Tests
             File.Delete(raw);
             File.Delete(csv);
         }
+
+        [Fact]
+        public void AStandCanTraceBecomesOneLogInAllAndOneForEachSource()
+        {
+            string name = "stand-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string[] messages = Import("buttonStandCAN_Click", Path.Combine(TestSupport.Home, name + ".txt"), new[]
+            {
+                "(2026-12-14 10:00:00.000000) can0 18FFE01A [8] 2F 00 00 00 FF FF 12 FF",
+                "(2026-12-14 10:00:01.500000) can0 18FEF72B [8] 00 00 38 02 40 02 30 02",
+            });
+            Assert.Contains("Conversion successful!", messages);
+            string[] all = File.ReadAllLines(Directory.GetFiles(TestSupport.LogFolder, name + "_All_*.solmedex").Single());
+            Assert.Contains(all, l => l.StartsWith(";"));
+            Assert.Equal(new[] {
+                "     1)         0.000 1  Rx    18FFE01A -  8    2F 00 00 00 FF FF 12 FF",
+                "     2)      1500.000 1  Rx    18FEF72B -  8    00 00 38 02 40 02 30 02" }, all.Where(l => !l.StartsWith(";")));
+            string[] follower = File.ReadAllLines(Directory.GetFiles(TestSupport.LogFolder, name + "_2B_*.solmedex").Single());
+            Assert.Equal(new[] { "     2)      1500.000 1  Rx    18FEF71A -  8    00 00 38 02 40 02 30 02" }, follower.Where(l => !l.StartsWith(";")));
+            Assert.Single(Directory.GetFiles(TestSupport.LogFolder, name + "_1A_*.solmedex"));
+            foreach (string file in Directory.GetFiles(TestSupport.LogFolder, name + "_*"))
+                File.Delete(file);
+        }
     }
 }
