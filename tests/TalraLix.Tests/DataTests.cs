@@ -122,5 +122,43 @@ namespace TalraLix.Tests
             Assert.EndsWith(name + ".solmedex", asked);
             TestSupport.OnUi(() => data.Close());
         }
+
+        [Fact]
+        public void ExportSessionOfAnA2_377UsesItsOwnDecoder()
+        {
+            string a2377 = name + "-a2377";
+            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, a2377 + ".solmedex"), new[]
+            {
+                ";$FILEVERSION=1.3",
+                "     1)             0 81  Rx    18FFE01A -  8    3F 00 00 00 FF FF 10 FF ",
+                "     2)          1000 81  Rx    18FEF71A -  8    00 00 38 02 00 00 08 02 ",
+            });
+            using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
+            {
+                Data data = TestSupport.OnUi(() => new Data());
+                TestSupport.OnUi(() => data.Show());
+                TestSupport.OnUi(() => Field<ListBox>(data, "listBoxLogs").SelectedItem = a2377);
+                TestSupport.OnUi(() => Click(data, "buttonExportSession_Click"));
+                TestSupport.OnUi(() => data.Close());
+            }
+            string[] lines = File.ReadAllLines(Path.Combine(TestSupport.LogFolder, a2377 + ".csv"));
+            string[] header = lines[0].Split(',');
+            string[] row = lines.Skip(1).Select(l => l.Split(',')).Single(f => f[Array.IndexOf(header, "Alt_Volt_28")] != "=NA()");
+            Assert.Equal("28.4", row[Array.IndexOf(header, "Alt_Volt_28")]);
+            Assert.Equal("26", row[Array.IndexOf(header, "Batt_Volt_28")]);
+        }
+
+        [Fact]
+        public void ExportInternalOutsideTheSafeDomainOnlySaysSo()
+        {
+            using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
+            {
+                Data data = OpenWithTheLogChosen();
+                TestSupport.OnUi(() => Click(data, "buttonExportInternal_Click"));
+                TestSupport.OnUi(() => data.Close());
+                Assert.Single(answers.Messages);
+            }
+            Assert.Empty(Directory.GetFiles(TestSupport.LogFolder, name + "*.csv"));
+        }
     }
 }
