@@ -34,15 +34,7 @@ namespace TalraLix.Tests
                 yield return "18FFCC1A " + (i == 0 ? "00 00 00 00 00 00 00 00" : "01 02 03 04 05 06 07 08");
         }
 
-        static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
 
-        static void Click(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
 
         static Dashboard_N3273 Load()
         {
@@ -53,7 +45,7 @@ namespace TalraLix.Tests
 
         static string Status(Form form)
         {
-            return TestSupport.OnUi(() => Field<RichTextBox>(form, "richTextBoxStatus").Text);
+            return TestSupport.OnUi(() => TestSupport.Field<RichTextBox>(form, "richTextBoxStatus").Text);
         }
 
         static void CloseAndWait(Form form)
@@ -69,8 +61,8 @@ namespace TalraLix.Tests
             using (new TestSupport.DialogAnswerer("gauges"))
             {
                 Dashboard_N3273 dashboard = Load();
-                Assert.True(TestSupport.WaitFor(() => Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
-                Assert.True(TestSupport.WaitFor(() => Field<TextBox>(dashboard, "textBoxAlternatorVoltage").Text == "28.4"));
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<TextBox>(dashboard, "textBoxAlternatorVoltage").Text == "28.4"));
                 string dataFile = Main.userInfo.mSessionDataFile;
                 Assert.StartsWith("bench_", Path.GetFileName(dataFile));
                 CloseAndWait(dashboard);
@@ -90,13 +82,13 @@ namespace TalraLix.Tests
             using (new TestSupport.DialogAnswerer("download"))
             {
                 Dashboard_N3273 dashboard = Load();
-                Assert.True(TestSupport.WaitFor(() => Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
                 for (int download = 1; download <= 2; download++)
                 {
-                    TestSupport.OnUi(() => Click(dashboard, "buttonDLR_Click"));
+                    TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonDLR_Click"));
                     int done = download;
                     Assert.True(TestSupport.WaitFor(() => Status(dashboard).Split('\n').Count(l => l.Contains("Leader datalog download completed")) == done, 60));
-                    Assert.True(TestSupport.WaitFor(() => Field<Button>(dashboard, "buttonDLR").Text == "Request Data Log"));
+                    Assert.True(TestSupport.WaitFor(() => TestSupport.Field<Button>(dashboard, "buttonDLR").Text == "Request Data Log"));
                 }
                 Assert.Equal(2, TestSupport.SentFrames().Count(f => f == "18FFC9FA 1A 99 00 00 00 FF FF FF"));
                 CloseAndWait(dashboard);
@@ -110,10 +102,10 @@ namespace TalraLix.Tests
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer("silent"))
             {
                 Dashboard_N3273 dashboard = Load();
-                Assert.True(TestSupport.WaitFor(() => Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
-                TestSupport.OnUi(() => Click(dashboard, "buttonDLR_Click"));
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonDLR_Click"));
                 Assert.True(TestSupport.WaitFor(() => { lock (answers.Messages) return answers.Messages.Contains("Leader datalog download timeout."); }, 30));
-                Assert.True(TestSupport.WaitFor(() => Field<Button>(dashboard, "buttonDLR").Text == "Request Data Log"));
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<Button>(dashboard, "buttonDLR").Text == "Request Data Log"));
                 CloseAndWait(dashboard);
             }
         }

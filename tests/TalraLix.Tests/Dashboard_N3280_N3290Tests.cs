@@ -22,14 +22,10 @@ namespace TalraLix.Tests
             return name == "N3280" ? (Form)new Dashboard_N3280(0x2F) : new Dashboard_N3290(0x49);
         }
 
-        static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
 
         static string Text(Form form, string name)
         {
-            return TestSupport.OnUi(() => Field<Control>(form, name).Text);
+            return TestSupport.OnUi(() => TestSupport.Field<Control>(form, name).Text);
         }
 
         static void CloseAndWait(Form form)
@@ -52,7 +48,7 @@ namespace TalraLix.Tests
             {
                 Form dashboard = TestSupport.OnUi(() => Create(device));
                 TestSupport.OnUi(() => dashboard.Show());
-                Assert.True(TestSupport.WaitFor(() => Field<Control>(dashboard, "textBoxAlternatorTemperature").Text == "60"));
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<Control>(dashboard, "textBoxAlternatorTemperature").Text == "60"));
                 Assert.Equal("3600", Text(dashboard, "textBoxAlternatorSpeed"));
                 Assert.Equal("28.4", Text(dashboard, "textBoxB1Voltage"));
                 // The follower's field control shows on the follower's side only.
@@ -72,10 +68,10 @@ namespace TalraLix.Tests
             {
                 Form dashboard = TestSupport.OnUi(() => Create(device));
                 TestSupport.OnUi(() => dashboard.Show());
-                TestSupport.OnUi(() => Field<CheckBox>(dashboard, "checkBoxSetPoint").Checked = true);
+                TestSupport.OnUi(() => TestSupport.Field<CheckBox>(dashboard, "checkBoxSetPoint").Checked = true);
                 // 28 V at 50 mV a bit is 560 (02 30), to the leader at 1A.
                 Assert.True(TestSupport.WaitFor(() => TestSupport.SentFrames().Any(f => f == "18FFD21A 1A 30 02 FF FF FF FF FF")));
-                TestSupport.OnUi(() => Field<CheckBox>(dashboard, "checkBoxFieldSet2").Checked = true);
+                TestSupport.OnUi(() => TestSupport.Field<CheckBox>(dashboard, "checkBoxFieldSet2").Checked = true);
                 Assert.True(TestSupport.WaitFor(() => TestSupport.SentFrames().Any(f => f == "18FFD126 2B 00 FF FF FF FF FF FF")));
                 CloseAndWait(dashboard);
             }

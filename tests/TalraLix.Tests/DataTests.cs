@@ -40,21 +40,13 @@ namespace TalraLix.Tests
                 File.Delete(file);
         }
 
-        static T Field<T>(Form form, string field)
-        {
-            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
 
-        static void Click(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
 
         Data OpenWithTheLogChosen()
         {
             Data data = TestSupport.OnUi(() => new Data());
             TestSupport.OnUi(() => data.Show());
-            TestSupport.OnUi(() => Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
+            TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
             return data;
         }
 
@@ -62,11 +54,11 @@ namespace TalraLix.Tests
         public void TheListNamesTheLogAndItsSummaryTellsDeviceAndCounts()
         {
             Data data = OpenWithTheLogChosen();
-            string summary = TestSupport.OnUi(() => Field<RichTextBox>(data, "richTextBoxSummary").Text);
+            string summary = TestSupport.OnUi(() => TestSupport.Field<RichTextBox>(data, "richTextBoxSummary").Text);
             Assert.Contains("Session Name: bench", summary);
             Assert.Contains("Selected= N3280  Identified= N3280  SoftVersion= 1.2", summary);
             Assert.Contains("Rx=3  Tx=0  DL=0  Comments=1", summary);
-            Assert.True(TestSupport.OnUi(() => Field<Button>(data, "buttonExportSession").Enabled));
+            Assert.True(TestSupport.OnUi(() => TestSupport.Field<Button>(data, "buttonExportSession").Enabled));
             TestSupport.OnUi(() => data.Close());
         }
 
@@ -78,7 +70,7 @@ namespace TalraLix.Tests
                 Data data = OpenWithTheLogChosen();
                 // Mono runs a file that Process.Start is given rather than handing it to a desktop
                 // handler, so opening the written CSV fails here.
-                Exception opening = Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => Click(data, "buttonExportSession_Click")));
+                Exception opening = Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportSession_Click")));
                 Assert.IsType<System.ComponentModel.Win32Exception>(opening.InnerException.InnerException);
                 string csv = Path.Combine(TestSupport.LogFolder, name + ".csv");
                 string[] lines = File.ReadAllLines(csv);
@@ -96,7 +88,7 @@ namespace TalraLix.Tests
             using (new TestSupport.DialogAnswerer())
             {
                 Data data = OpenWithTheLogChosen();
-                TestSupport.OnUi(() => Click(data, "buttonGraphSession_Click"));
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
                 ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
                 DataTable table = chart.myChartData;
                 Assert.Equal(new[] { 28.4f, 28.8f }, table.Rows.Cast<DataRow>().Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray());
@@ -137,8 +129,8 @@ namespace TalraLix.Tests
             {
                 Data data = TestSupport.OnUi(() => new Data());
                 TestSupport.OnUi(() => data.Show());
-                TestSupport.OnUi(() => Field<ListBox>(data, "listBoxLogs").SelectedItem = a2377);
-                TestSupport.OnUi(() => Click(data, "buttonExportSession_Click"));
+                TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = a2377);
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportSession_Click"));
                 TestSupport.OnUi(() => data.Close());
             }
             string[] lines = File.ReadAllLines(Path.Combine(TestSupport.LogFolder, a2377 + ".csv"));
@@ -154,7 +146,7 @@ namespace TalraLix.Tests
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
             {
                 Data data = OpenWithTheLogChosen();
-                TestSupport.OnUi(() => Click(data, "buttonExportInternal_Click"));
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportInternal_Click"));
                 TestSupport.OnUi(() => data.Close());
                 Assert.Single(answers.Messages);
             }

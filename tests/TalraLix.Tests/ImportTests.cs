@@ -13,10 +13,6 @@ namespace TalraLix.Tests
     /// </summary>
     public class ImportTests
     {
-        static void Click(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
 
         static string[] Import(string handler, string file, string[] lines)
         {
@@ -25,7 +21,7 @@ namespace TalraLix.Tests
             {
                 Data data = TestSupport.OnUi(() => new Data());
                 TestSupport.OnUi(() => data.Show());
-                TestSupport.OnUi(() => Click(data, handler));
+                TestSupport.OnUi(() => TestSupport.Click(data, handler));
                 TestSupport.OnUi(() => data.Close());
                 return answers.Messages.ToArray();
             }
@@ -53,7 +49,7 @@ namespace TalraLix.Tests
                 TestSupport.OnUi(() => data.Show());
                 TestSupport.OnUi(() => ((ListBox)typeof(Data).GetField("listBoxLogs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(data)).SelectedItem = name);
                 // Opening the CSV afterwards fails under Mono (see DataTests).
-                Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => Click(data, "buttonExportSession_Click")));
+                Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportSession_Click")));
                 TestSupport.OnUi(() => data.Close());
             }
             string csv = Path.Combine(TestSupport.LogFolder, name + ".csv");

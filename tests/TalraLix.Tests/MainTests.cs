@@ -7,10 +7,6 @@ namespace TalraLix.Tests
 {
     public class MainTests
     {
-        static void Click(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, System.EventArgs.Empty });
-        }
 
         static T Open<T>() where T : Form
         {
@@ -31,7 +27,7 @@ namespace TalraLix.Tests
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer("bench"))
             {
                 Main main = TestSupport.OnUi(() => new Main(new string[0]));
-                TestSupport.OnUi(() => Click(main, "buttonConnect_Click"));
+                TestSupport.OnUi(() => TestSupport.Click(main, "buttonConnect_Click"));
                 Assert.True(TestSupport.WaitFor(() => Open<Dashboard_N3280>() != null));
 
                 Dashboard_N3280 dashboard = TestSupport.OnUi(() => Open<Dashboard_N3280>());
@@ -42,7 +38,7 @@ namespace TalraLix.Tests
                 Assert.True(Main.myGagesOpen);
 
                 // A second connect while the dashboard is open opens no second one.
-                TestSupport.OnUi(() => Click(main, "buttonConnect_Click"));
+                TestSupport.OnUi(() => TestSupport.Click(main, "buttonConnect_Click"));
                 Assert.Equal(1, TestSupport.OnUi(() => Application.OpenForms.OfType<Dashboard_N3280>().Count()));
 
                 TestSupport.OnUi(() => dashboard.Close());
@@ -57,7 +53,7 @@ namespace TalraLix.Tests
         {
             TestSupport.Bus();
             Main main = TestSupport.OnUi(() => new Main(new string[0]));
-            TestSupport.OnUi(() => Click(main, "buttonConnect_Click"));
+            TestSupport.OnUi(() => TestSupport.Click(main, "buttonConnect_Click"));
             string log = TestSupport.OnUi(() => main.Controls["richTextBoxLog"].Text);
             Assert.Contains("No device found.", log);
             Assert.Null(TestSupport.OnUi(() => Open<Form>(f => f is Dashboard_N3273 || f is Dashboard_N3280 || f is Dashboard_N3290)));
@@ -74,8 +70,8 @@ namespace TalraLix.Tests
         {
             TestSupport.Bus();
             Main main = TestSupport.OnUi(() => new Main(new string[0]));
-            TestSupport.OnUi(() => Click(main, "buttonRecorder_Click"));
-            TestSupport.OnUi(() => Click(main, "buttonRecorder_Click"));
+            TestSupport.OnUi(() => TestSupport.Click(main, "buttonRecorder_Click"));
+            TestSupport.OnUi(() => TestSupport.Click(main, "buttonRecorder_Click"));
             Assert.Equal(1, TestSupport.OnUi(() => Application.OpenForms.OfType<LogRecorder>().Count()));
             Assert.True(Main.myRecorderOn);
 

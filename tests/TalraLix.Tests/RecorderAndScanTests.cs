@@ -15,19 +15,11 @@ namespace TalraLix.Tests
             "18FEF71A FF FF 38 02 FF FF 40 02",
             "18FFCC1A 01 02 03 04 05 06 07 08" };
 
-        static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
 
-        static void Click(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
 
         static string Status(Form form)
         {
-            return TestSupport.OnUi(() => Field<RichTextBox>(form, "richTextBoxStatus").Text);
+            return TestSupport.OnUi(() => TestSupport.Field<RichTextBox>(form, "richTextBoxStatus").Text);
         }
 
         [Fact]
@@ -44,9 +36,9 @@ namespace TalraLix.Tests
 
             TestSupport.OnUi(() =>
             {
-                Field<ComboBox>(recorder, "comboBoxRegulator").Text = "N3280";
-                Field<ComboBox>(recorder, "comboBoxAddress").Text = "0x1A";
-                Click(recorder, "buttonSendDLRequest_Click");
+                TestSupport.Field<ComboBox>(recorder, "comboBoxRegulator").Text = "N3280";
+                TestSupport.Field<ComboBox>(recorder, "comboBoxAddress").Text = "0x1A";
+                TestSupport.Click(recorder, "buttonSendDLRequest_Click");
             });
             Assert.Equal(new[] { "18FFC9FA 1A 2F 00 00 00 FF FF FF" }, TestSupport.SentFrames());
 
@@ -67,7 +59,7 @@ namespace TalraLix.Tests
             TestSupport.Bus(Frames);
             ScanTool scan = TestSupport.OnUi(() => new ScanTool { userAdapterType = "PCAN" });
             TestSupport.OnUi(() => scan.Show());
-            TestSupport.OnUi(() => Click(scan, "btnScan_Click"));
+            TestSupport.OnUi(() => TestSupport.Click(scan, "btnScan_Click"));
             Assert.True(TestSupport.WaitFor(() => Status(scan).Contains("Scan completed"), 30));
             string status = Status(scan);
             Assert.Contains("found PEAK-System Technik GmbH", status);

@@ -68,6 +68,18 @@ namespace TalraLix.Tests
             return File.Exists(Sent) ? File.ReadAllLines(Sent) : new string[0];
         }
 
+        /// <summary>A control or other private field of a form.</summary>
+        public static T Field<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Runs a form's click handler, as its button does.</summary>
+        public static void Click(Form form, string handler)
+        {
+            form.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
         /// <summary>Runs the action on the UI thread.</summary>
         public static T OnUi<T>(Func<T> action)
         {

@@ -14,15 +14,7 @@ namespace TalraLix.Tests
 {
     public class UploadAndReplayTests
     {
-        static T Field<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
 
-        static void Click(Form form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
 
         static int FreePort()
         {
@@ -54,8 +46,8 @@ namespace TalraLix.Tests
                 {
                     Data data = TestSupport.OnUi(() => new Data());
                     TestSupport.OnUi(() => data.Show());
-                    TestSupport.OnUi(() => Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
-                    TestSupport.OnUi(() => Click(data, "buttonUpload_Click"));
+                    TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
+                    TestSupport.OnUi(() => TestSupport.Click(data, "buttonUpload_Click"));
                     Assert.Contains("The selected file was uploaded to the SOLMEDEX server.", answers.Messages);
                     TestSupport.OnUi(() => data.Close());
                 }
@@ -80,8 +72,8 @@ namespace TalraLix.Tests
             {
                 Data data = TestSupport.OnUi(() => new Data());
                 TestSupport.OnUi(() => data.Show());
-                TestSupport.OnUi(() => Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
-                TestSupport.OnUi(() => Click(data, "buttonUpload_Click"));
+                TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonUpload_Click"));
                 Assert.Contains("Unable to upload data file(s). Please check your Internet connection.", answers.Messages);
                 TestSupport.OnUi(() => data.Close());
             }
@@ -107,10 +99,10 @@ namespace TalraLix.Tests
             TestSupport.OnUi(() => player.Show());
             TestSupport.OnUi(() =>
             {
-                Field<TextBox>(player, "textBoxFile").Text = log;
-                Click(player, "buttonPlay_Click");
+                TestSupport.Field<TextBox>(player, "textBoxFile").Text = log;
+                TestSupport.Click(player, "buttonPlay_Click");
             });
-            Assert.True(TestSupport.WaitFor(() => Field<Label>(player, "labelStatus").Text == "3 of 3 frames sent."));
+            Assert.True(TestSupport.WaitFor(() => TestSupport.Field<Label>(player, "labelStatus").Text == "3 of 3 frames sent."));
             Assert.Equal(new[] {
                 "18FFE01A 2F 00 00 00 FF FF 12 FF",
                 "18FEF71A 00 00 38 02 40 02 30 02",
