@@ -977,9 +977,8 @@ namespace TalraLix
                 string baseFilename = mSession.userInfo.mSessionDataFile;
                 if (!string.IsNullOrEmpty(baseFilename))
                 {
-                    // The data file name loses its last four characters, its extension, and gains
-                    // a three-digit counter and the comment; "S1.log" with no comment gives
-                    // "S1_001.jpg".
+                    // The data file name loses its extension and gains a three-digit counter and
+                    // the comment; "S1.solmedex" with no comment gives "S1_001.jpg".
                     string fileName = System.IO.Path.ChangeExtension(baseFilename, null) + "_" + imageCount.ToString("000") 
                         + mySnapShotComment + ".jpg";
                     mySnapShotBMP.Save(fileName, ImageFormat.Jpeg);

@@ -450,8 +450,8 @@ namespace TalraLix
                 // the clipboard in the completed handler.
                 if (!String.IsNullOrEmpty(dataFileName))
                 {
-                    // The last four characters of the data file name are replaced. For example,
-                    // "run.csv" with imageCount 7 and comment "oil" gives "run_007oil.jpg".
+                    // The extension of the data file name is replaced. For example,
+                    // "run.solmedex" with imageCount 7 and comment "oil" gives "run_007oil.jpg".
                     string saveAs = System.IO.Path.ChangeExtension(dataFileName, null) + "_" + this.imageCount.ToString("000") + mySnapShotComment + ".jpg";
                     mySnapShotBMP.Save(saveAs, System.Drawing.Imaging.ImageFormat.Jpeg);
                     // The counter advances only after a successful save, so numbers stay

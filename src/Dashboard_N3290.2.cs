@@ -458,9 +458,9 @@ namespace TalraLix
         string tFileName = mSession.userInfo.mSessionDataFile;
         if (!String.IsNullOrEmpty(tFileName))
         {
-          // Takes the session data file name, drops its last four characters (the extension) and
-          // adds a three-digit counter and the comment. For example, "S1.csv" with count 7 and
-          // comment "x" becomes "S1_007x.jpg".
+          // Takes the session data file name, drops its extension and adds a three-digit counter
+          // and the comment. For example, "S1.solmedex" with count 7 and comment "x" becomes
+          // "S1_007x.jpg".
           string myFilename = System.IO.Path.ChangeExtension(tFileName, null) + "_" + this.imageCount.ToString("000") + mySnapShotComment + ".jpg";
 
           mySnapShotBMP.Save(myFilename, ImageFormat.Jpeg);

@@ -109,5 +109,40 @@ namespace TalraLix.Tests
                 CloseAndWait(dashboard);
             }
         }
+
+        [Fact]
+        public void CommentOvcoResetSnapshotAndGraphs()
+        {
+            TestSupport.Bus(Gauges);
+            Main.myRealTimeGraph = false;
+            using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer("belt"))
+            {
+                Dashboard_N3273 dashboard = Load();
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
+
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonOvcoReset1_Click"));
+                Assert.Contains("18FFC8FA 1A 99 00 00 00 FF FF FF", TestSupport.SentFrames());
+
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonAddComment_Click"));
+                Assert.True(TestSupport.WaitFor(() => Status(dashboard).Contains("Comment: belt")));
+
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonSnap_Click"));
+                // Mono's GDI+ writes the JPG to the Windows-style path as it stands, so the
+                // message that names it is checked.
+                string snapshot = Path.ChangeExtension(Main.userInfo.mSessionDataFile, null) + "_001belt.jpg";
+                Assert.True(TestSupport.WaitFor(() => { lock (answers.Messages) return answers.Messages.Contains(snapshot + " saved!"); }));
+
+                // One real-time graph at a time.
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonGraph_Click"));
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonGraph_Click"));
+                Assert.Equal(1, TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Count()));
+                TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single().Close());
+                Assert.False(Main.myRealTimeGraph);
+
+                string dataFile = Main.userInfo.mSessionDataFile;
+                CloseAndWait(dashboard);
+                Assert.Contains(File.ReadAllLines(dataFile), l => l.StartsWith(";") && l.Contains("CM    belt"));
+            }
+        }
     }
 }
