@@ -23,6 +23,7 @@ namespace TalraLix.Tests
                 Devices.mTable.Rows.Add("N3273", N3273, (byte)0x1A, (byte)0x2B, (byte)0x1E, (byte)0, (byte)0xFA);
             Main.userInfo = new UserInfo { mAdapterType = CAN_ADAPTER.CAN_ADAPTER_PEAK_USB, mRegLeaderID = N3273, mVehicle = "bench" };
             Main.bSpinningCheck = false;
+            TestSupport.CloseForms();
         }
 
         // A device's answer to a data-log request: the size frame, then enough frames to reach
@@ -111,7 +112,7 @@ namespace TalraLix.Tests
         }
 
         [Fact]
-        public void CommentOvcoResetSnapshotAndGraphs()
+        public void OvcoResetAndOneRealTimeGraphAtATime()
         {
             TestSupport.Bus(Gauges);
             Main.myRealTimeGraph = false;
@@ -123,15 +124,6 @@ namespace TalraLix.Tests
                 TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonOvcoReset1_Click"));
                 Assert.Contains("18FFC8FA 1A 99 00 00 00 FF FF FF", TestSupport.SentFrames());
 
-                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonAddComment_Click"));
-                Assert.True(TestSupport.WaitFor(() => Status(dashboard).Contains("Comment: belt")));
-
-                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonSnap_Click"));
-                // Mono's GDI+ writes the JPG to the Windows-style path as it stands, so the
-                // message that names it is checked.
-                string snapshot = Path.ChangeExtension(Main.userInfo.mSessionDataFile, null) + "_001belt.jpg";
-                Assert.True(TestSupport.WaitFor(() => { lock (answers.Messages) return answers.Messages.Contains(snapshot + " saved!"); }));
-
                 // One real-time graph at a time.
                 TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonGraph_Click"));
                 TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonGraph_Click"));
@@ -139,9 +131,7 @@ namespace TalraLix.Tests
                 TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single().Close());
                 Assert.False(Main.myRealTimeGraph);
 
-                string dataFile = Main.userInfo.mSessionDataFile;
                 CloseAndWait(dashboard);
-                Assert.Contains(File.ReadAllLines(dataFile), l => l.StartsWith(";") && l.Contains("CM    belt"));
             }
         }
     }

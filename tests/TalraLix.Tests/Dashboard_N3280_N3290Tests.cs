@@ -15,6 +15,7 @@ namespace TalraLix.Tests
         public Dashboard_N3280_N3290Tests()
         {
             Main.userInfo = new UserInfo { mAdapterType = CAN_ADAPTER.CAN_ADAPTER_PEAK_USB, mVehicle = "bench" };
+            TestSupport.CloseForms();
         }
 
         static Form Create(string name)

@@ -80,6 +80,16 @@ namespace TalraLix.Tests
             form.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
         }
 
+        /// <summary>Closes the forms an earlier test left open, so none of them reads the bus.</summary>
+        public static void CloseForms()
+        {
+            using (new DialogAnswerer())
+            {
+                OnUi(() => { foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Close(); });
+                WaitFor(() => Application.OpenForms.Count == 0);
+            }
+        }
+
         /// <summary>Runs the action on the UI thread.</summary>
         public static T OnUi<T>(Func<T> action)
         {
@@ -137,33 +147,46 @@ namespace TalraLix.Tests
                         {
                             if (!form.Modal)
                                 continue;
-                            if (form is InputBox)
-                            {
-                                form.Controls.OfType<TextBox>().First().Text = inputText;
-                                form.DialogResult = DialogResult.OK;
-                            }
-                            else if (FileToOpen != null && form.Controls.OfType<ComboBox>().Any() && form.Controls.OfType<Button>().Any(b => b.Text == "Open"))
-                            {
-                                // Mono's file dialog: the editable combo box holds the file name.
-                                form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileToOpen;
-                                form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
-                            }
-                            else if (form is SOLMEDEX_DeviceSelectDialog || form is AdapterSelectDialog)
-                            {
-                                form.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
-                            }
+                            // A dialog that a worker thread shows is answered on that thread.
+                            Form dialog = form;
+                            MethodInvoker answer = () => Answer(dialog, inputText);
+                            if (dialog.InvokeRequired)
+                                dialog.BeginInvoke(answer);
                             else
-                            {
-                                // Mono's message box keeps its text in a field of its own.
-                                var text = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                                lock (Messages)
-                                    Messages.Add(text != null ? (string)text.GetValue(form) : form.Text);
-                                form.DialogResult = DialogResult.OK;
-                            }
+                                answer();
                         }
                     };
                     timer.Start();
                 });
+            }
+
+            void Answer(Form form, string inputText)
+            {
+                if (form.IsDisposed || form.DialogResult != DialogResult.None)
+                    return;
+                if (form is InputBox)
+                {
+                    form.Controls.OfType<TextBox>().First().Text = inputText;
+                    form.DialogResult = DialogResult.OK;
+                }
+                else if (FileToOpen != null && form.Controls.OfType<ComboBox>().Any() && form.Controls.OfType<Button>().Any(b => b.Text == "Open"))
+                {
+                    // Mono's file dialog: the editable combo box holds the file name.
+                    form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileToOpen;
+                    form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                }
+                else if (form is SOLMEDEX_DeviceSelectDialog || form is AdapterSelectDialog)
+                {
+                    form.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+                }
+                else
+                {
+                    // Mono's message box keeps its text in a field of its own.
+                    var text = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    lock (Messages)
+                        Messages.Add(text != null ? (string)text.GetValue(form) : form.Text);
+                    form.DialogResult = DialogResult.OK;
+                }
             }
 
             public void Dispose()
