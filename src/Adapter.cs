@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using Peak.Can.Basic;
 
@@ -214,12 +215,7 @@ namespace TalraLix
         {
             fromID = uint.MaxValue;
             toID = uint.MinValue;
-            foreach (uint id in leaderIDs)
-            {
-                fromID = Math.Min(fromID, id);
-                toID = Math.Max(toID, id);
-            }
-            foreach (uint id in followerIDs)
+            foreach (uint id in leaderIDs.Concat(followerIDs))
             {
                 fromID = Math.Min(fromID, id);
                 toID = Math.Max(toID, id);
