@@ -126,7 +126,7 @@ namespace TalraLix
                                 string lineToken = string.Empty;
 
                                 DataRow row = dlLocalBindings.NewRow();
-                                string[] CAN_Data = sLine.Split(' ');
+                                string[] CAN_Data = sLine.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                                 // Lines for this identifier carry one more leading token, so the
                                 // byte count sits at index 6 instead of 5, and the data starts one
@@ -479,8 +479,8 @@ namespace TalraLix
 
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2);
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {
@@ -560,8 +560,8 @@ namespace TalraLix
 
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2);
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {
@@ -677,8 +677,8 @@ namespace TalraLix
 
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2); ;
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {
@@ -700,8 +700,8 @@ namespace TalraLix
 
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2); ;
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {
@@ -726,8 +726,8 @@ namespace TalraLix
         {
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2);
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {
@@ -751,8 +751,8 @@ namespace TalraLix
 
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2);
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {
@@ -785,8 +785,8 @@ namespace TalraLix
 
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2);
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {
@@ -884,8 +884,8 @@ namespace TalraLix
 
             DataRow row = myDT.NewRow();
 
-            row["msgCount"] = msgNumber;
-            row["msgMinutes"] = Math.Round(((double)msgMilliseconds / 60000), 2);
+            row["Msg_Number"] = msgNumber;
+            row["Msg_Milliseconds"] = msgMilliseconds;
 
             try
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -138,6 +139,82 @@ namespace TalraLix.Tests
             string[] row = lines.Skip(1).Select(l => l.Split(',')).Single(f => f[Array.IndexOf(header, "Alt_Volt_28")] != "=NA()");
             Assert.Equal("28.4", row[Array.IndexOf(header, "Alt_Volt_28")]);
             Assert.Equal("26", row[Array.IndexOf(header, "Batt_Volt_28")]);
+        }
+
+        static string Frame(int number, int milliseconds, string type, string id, string data)
+        {
+            return string.Format("{0,6}) {1,13} 81  {2}    {3} -  8    {4} ", number, milliseconds, type, id, data);
+        }
+
+        /// <summary>
+        /// A data-log download: the frames the device sends before its log, then the log's bytes
+        /// eight to a frame.
+        /// </summary>
+        static IEnumerable<string> Download(string id, int leading, IEnumerable<string> bytes)
+        {
+            string[] all = Enumerable.Repeat("00", leading * 8).Concat(bytes).ToArray();
+            for (int i = 0; i < all.Length; i += 8)
+                yield return Frame(1000 + i / 8, 100000 + i, "DL", id, string.Join(" ", all.Skip(i).Take(8)));
+        }
+
+        [Fact]
+        public void AC2002ChartsItsSessionAndItsInternalLog()
+        {
+            string c2002 = name + "-c2002";
+            // Four ten-byte records numbered 1 to 4, after the 128 frames the device sends first.
+            IEnumerable<string> records = Enumerable.Range(1, 4).SelectMany(r => new[] { r.ToString("X2") }.Concat(Enumerable.Repeat("00", 9)));
+            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, c2002 + ".solmedex"), new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01E", "36 00 00 00 FF FF 12 FF"),
+                Frame(2, 60000, "Rx", "18FFD61E", "50 14 30 16 00 7D 00 7D"),
+            }.Concat(Download("18FFCC1E", ClassC2002.DataLogHeaderLength, records)));
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = TestSupport.OnUi(() => new Data());
+                TestSupport.OnUi(() => data.Show());
+                TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = c2002);
+
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
+                ChartRecorder session = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                DataRow interfaceRow = session.myChartData.Rows.Cast<DataRow>().Single(r => r["Alternator_Voltage_28"] != DBNull.Value);
+                Assert.Equal(28.4m, interfaceRow["Alternator_Voltage_28"]);
+                Assert.Equal(26.0m, interfaceRow["Battery_Voltage_28"]);
+                Assert.Equal(1.0, interfaceRow["msgMinutes"]);
+                TestSupport.OnUi(() => session.Close());
+
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphInternal_Click"));
+                ChartRecorder internalLog = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                Assert.Equal(new object[] { 1u, 2u, 3u, 4u }, internalLog.myChartData.Rows.Cast<DataRow>().Select(r => r["DL_Number"]).ToArray());
+                TestSupport.OnUi(() => { internalLog.Close(); data.Close(); });
+            }
+        }
+
+        /// <summary>
+        /// The export behind the safe-domain check, for an A2-399: the device's log decoded and
+        /// written as the handler writes it.
+        /// </summary>
+        [Fact]
+        public void TheInternalExportOfAnA2_399HoldsOneRowForEachThreeFramesOfItsLog()
+        {
+            string log = Path.Combine(TestSupport.LogFolder, name + "-a2399.solmedex");
+            string csv = Path.ChangeExtension(log, ".csv");
+            // Byte 0 of each record holds the high bits of the alternator voltage in byte 1:
+            // 01 adds 512 and 10 adds 256 counts of 0.035542 V.
+            string[] records = { "01 80", "02 80" };
+            File.WriteAllLines(log, new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01A", "5A 00 00 00 FF FF 12 FF"),
+            }.Concat(Download("18FFCC1A", ClassA2_399.DataLogLiveSessionStart, records.SelectMany(r => (r + " 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00").Split(' ')))));
+
+            ClassA2_399 device = new ClassA2_399 { DeviceAddress = 26 };
+            Data.toCSV(Utilities.SetOrderForReport01(device.GetInternalDataLog(log)), csv);
+
+            string[] lines = File.ReadAllLines(csv);
+            string[] header = lines[0].Split(',');
+            Assert.Equal(new[] { "30000", "60000" }, lines.Skip(1).Select(l => l.Split(',')[Array.IndexOf(header, "Msg_Milliseconds")]));
+            Assert.Equal(new[] { "22.75", "13.65" }, lines.Skip(1).Select(l => l.Split(',')[Array.IndexOf(header, "Alt_Volt_28")]));
         }
 
         [Fact]
