@@ -115,8 +115,8 @@ namespace TalraLix
         internal ArrayList identifyDevices()
         {
             Cursor.Current = Cursors.WaitCursor;
-            int[] ids = new int[3];
-            string[] names = new string[3];
+            int[] ids;
+            string[] names;
             if (userInfo.mAdapterType == CAN_ADAPTER.CAN_ADAPTER_RP1210)
             {
                 IdentifyRP1210Passive identifier = new IdentifyRP1210Passive();
