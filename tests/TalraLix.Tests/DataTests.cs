@@ -43,18 +43,11 @@ namespace TalraLix.Tests
 
 
 
-        Data OpenWithTheLogChosen()
-        {
-            Data data = TestSupport.OnUi(() => new Data());
-            TestSupport.OnUi(() => data.Show());
-            TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
-            return data;
-        }
 
         [Fact]
         public void TheListNamesTheLogAndItsSummaryTellsDeviceAndCounts()
         {
-            Data data = OpenWithTheLogChosen();
+            Data data = TestSupport.OpenData(name);
             string summary = TestSupport.OnUi(() => TestSupport.Field<RichTextBox>(data, "richTextBoxSummary").Text);
             Assert.Contains("Session Name: bench", summary);
             Assert.Contains("Selected= N3280  Identified= N3280  SoftVersion= 1.2", summary);
@@ -68,7 +61,7 @@ namespace TalraLix.Tests
         {
             using (new TestSupport.DialogAnswerer())
             {
-                Data data = OpenWithTheLogChosen();
+                Data data = TestSupport.OpenData(name);
                 // Mono runs a file that Process.Start is given rather than handing it to a desktop
                 // handler, so opening the written CSV fails here.
                 Exception opening = Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportSession_Click")));
@@ -88,7 +81,7 @@ namespace TalraLix.Tests
         {
             using (new TestSupport.DialogAnswerer())
             {
-                Data data = OpenWithTheLogChosen();
+                Data data = TestSupport.OpenData(name);
                 TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
                 ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
                 DataTable table = chart.myChartData;
@@ -104,7 +97,7 @@ namespace TalraLix.Tests
             string editor = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(DataTests).Assembly.Location), "../../../../../stubs/desktop"));
             Environment.SetEnvironmentVariable("PATH", editor + ":" + Environment.GetEnvironmentVariable("PATH"));
             Environment.SetEnvironmentVariable("TALRALIX_OPENED", opened);
-            Data data = OpenWithTheLogChosen();
+            Data data = TestSupport.OpenData(name);
             TestSupport.OnUi(() => typeof(Data).GetMethod("listBoxLogs_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(data, new object[] { data, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) }));
             Assert.True(TestSupport.WaitFor(() => File.Exists(opened)));
@@ -128,9 +121,7 @@ namespace TalraLix.Tests
             });
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
             {
-                Data data = TestSupport.OnUi(() => new Data());
-                TestSupport.OnUi(() => data.Show());
-                TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = a2377);
+                Data data = TestSupport.OpenData(a2377);
                 TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportSession_Click"));
                 TestSupport.OnUi(() => data.Close());
             }
@@ -171,9 +162,7 @@ namespace TalraLix.Tests
             }.Concat(Download("18FFCC1E", ClassC2002.DataLogHeaderLength, records)));
             using (new TestSupport.DialogAnswerer())
             {
-                Data data = TestSupport.OnUi(() => new Data());
-                TestSupport.OnUi(() => data.Show());
-                TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = c2002);
+                Data data = TestSupport.OpenData(c2002);
 
                 TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
                 ChartRecorder session = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
@@ -206,7 +195,7 @@ namespace TalraLix.Tests
             {
                 ";$FILEVERSION=1.3",
                 Frame(1, 0, "Rx", "18FFE01A", "5A 00 00 00 FF FF 12 FF"),
-            }.Concat(Download("18FFCC1A", ClassA2_399.DataLogLiveSessionStart, records.SelectMany(r => (r + " 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00 00").Split(' ')))));
+            }.Concat(Download("18FFCC1A", ClassA2_399.DataLogLiveSessionStart, records.SelectMany(r => r.Split(' ').Concat(Enumerable.Repeat("00", 22))))));
 
             ClassA2_399 device = new ClassA2_399 { DeviceAddress = 26 };
             Data.toCSV(Utilities.SetOrderForReport01(device.GetInternalDataLog(log)), csv);
@@ -222,7 +211,7 @@ namespace TalraLix.Tests
         {
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
             {
-                Data data = OpenWithTheLogChosen();
+                Data data = TestSupport.OpenData(name);
                 TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportInternal_Click"));
                 TestSupport.OnUi(() => data.Close());
                 Assert.Single(answers.Messages);

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Windows.Forms;
 using Xunit;
 
 namespace TalraLix.Tests
@@ -19,8 +17,7 @@ namespace TalraLix.Tests
             File.WriteAllLines(file, lines);
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer { FileToOpen = file })
             {
-                Data data = TestSupport.OnUi(() => new Data());
-                TestSupport.OnUi(() => data.Show());
+                Data data = TestSupport.OpenData();
                 TestSupport.OnUi(() => TestSupport.Click(data, handler));
                 TestSupport.OnUi(() => data.Close());
                 return answers.Messages.ToArray();
@@ -45,9 +42,7 @@ namespace TalraLix.Tests
             // The imported log exports its decoded values.
             using (new TestSupport.DialogAnswerer())
             {
-                Data data = TestSupport.OnUi(() => new Data());
-                TestSupport.OnUi(() => data.Show());
-                TestSupport.OnUi(() => ((ListBox)typeof(Data).GetField("listBoxLogs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(data)).SelectedItem = name);
+                Data data = TestSupport.OpenData(name);
                 // Opening the CSV afterwards fails under Mono (see DataTests).
                 Assert.ThrowsAny<Exception>(() => TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportSession_Click")));
                 TestSupport.OnUi(() => data.Close());

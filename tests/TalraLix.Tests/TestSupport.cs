@@ -80,6 +80,16 @@ namespace TalraLix.Tests
             form.GetType().GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
         }
 
+        /// <summary>Shows the Data screen with the given log chosen in its list, if one is given.</summary>
+        public static Data OpenData(string log = null)
+        {
+            Data data = OnUi(() => new Data());
+            OnUi(() => data.Show());
+            if (log != null)
+                OnUi(() => Field<ListBox>(data, "listBoxLogs").SelectedItem = log);
+            return data;
+        }
+
         /// <summary>Closes the forms an earlier test left open, so none of them reads the bus.</summary>
         public static void CloseForms()
         {

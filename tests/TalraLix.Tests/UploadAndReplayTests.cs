@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Peak.Can.Basic;
@@ -44,9 +43,7 @@ namespace TalraLix.Tests
                 Properties.Settings.Default["uploadServer"] = "ftp://127.0.0.1:" + port;
                 using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
                 {
-                    Data data = TestSupport.OnUi(() => new Data());
-                    TestSupport.OnUi(() => data.Show());
-                    TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
+                    Data data = TestSupport.OpenData(name);
                     TestSupport.OnUi(() => TestSupport.Click(data, "buttonUpload_Click"));
                     Assert.Contains("The selected file was uploaded to the SOLMEDEX server.", answers.Messages);
                     TestSupport.OnUi(() => data.Close());
@@ -70,9 +67,7 @@ namespace TalraLix.Tests
             Properties.Settings.Default["uploadServer"] = "ftp://127.0.0.1:" + FreePort();
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
             {
-                Data data = TestSupport.OnUi(() => new Data());
-                TestSupport.OnUi(() => data.Show());
-                TestSupport.OnUi(() => TestSupport.Field<ListBox>(data, "listBoxLogs").SelectedItem = name);
+                Data data = TestSupport.OpenData(name);
                 TestSupport.OnUi(() => TestSupport.Click(data, "buttonUpload_Click"));
                 Assert.Contains("Unable to upload data file(s). Please check your Internet connection.", answers.Messages);
                 TestSupport.OnUi(() => data.Close());
