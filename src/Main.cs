@@ -117,7 +117,7 @@ namespace TalraLix
             Cursor.Current = Cursors.WaitCursor;
             int[] ids;
             string[] names;
-            if (userInfo.mAdapterType == CAN_ADAPTER.CAN_ADAPTER_RP1210)
+            if (userInfo.mAdapterType != CAN_ADAPTER.CAN_ADAPTER_PEAK_USB)
             {
                 IdentifyRP1210Passive identifier = new IdentifyRP1210Passive();
                 identifier.identifySOLMEDEXDevices();

@@ -60,6 +60,23 @@ namespace TalraLix.Tests
             TestSupport.OnUi(() => main.Dispose());
         }
 
+        [Fact]
+        public void ConnectWithNoAdapterChosenIdentifiesOverRP1210AndOpensNoDashboard()
+        {
+            // The dashboards reach every adapter type but PEAK USB through RP1210, and no RP1210
+            // adapter is installed here, so the PEAK bus's N3280 pair is not offered.
+            Main.userInfo = new UserInfo();
+            TestSupport.Bus("18FFE01A 2F 00 00 00 FF FF 12 FF", "18FFE02B 2F 00 00 00 FF FF 12 FF");
+            Main main = TestSupport.OnUi(() => new Main(new string[0]));
+            using (new TestSupport.DialogAnswerer("bench"))
+                TestSupport.OnUi(() => TestSupport.Click(main, "buttonConnect_Click"));
+            string log = TestSupport.OnUi(() => main.Controls["richTextBoxLog"].Text);
+            Assert.Contains("Unable to connect to a RP1210 USB adapter.", log);
+            Assert.Contains("No device found.", log);
+            Assert.Null(TestSupport.OnUi(() => Open<Form>(f => f is Dashboard_N3273 || f is Dashboard_N3280 || f is Dashboard_N3290)));
+            TestSupport.OnUi(() => main.Dispose());
+        }
+
         static Form Open<T>(System.Func<Form, bool> match) where T : Form
         {
             return Application.OpenForms.Cast<Form>().FirstOrDefault(match);
