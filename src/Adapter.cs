@@ -245,7 +245,7 @@ namespace TalraLix
             data[0] = (byte)(msg.ID >> 8);
             data[1] = (byte)(msg.ID >> 16);
             data[2] = (byte)((msg.ID >> 24) & 3);
-            data[3] = (byte)(msg.ID >> 24);
+            data[3] = (byte)((msg.ID >> 26) & 7);
             data[4] = (byte)msg.ID;
             data[5] = ((msg.ID >> 16) & 0xFF) < 240 ? (byte)(msg.ID >> 8) : (byte)0xFF;
             Array.Copy(msg.DATA, 0, data, 6, msg.LEN);

@@ -521,13 +521,13 @@ namespace TalraLix
                 try
                 {
                     // This is the RP1210 J1939 send layout: PGN in little-endian order (C9 FF 00),
-                    // then a byte holding priority 6 (0x18), then source 0xFA, then destination,
+                    // then a byte holding priority 6 (0x06), then source 0xFA, then destination,
                     // then data. Here the destination byte is hexSouceAddress, and the same value
                     // is also the first data byte, which matches the PEAK payload.
                     byte[] data = new byte[14] 
                 {
                     0xc9,
-                    0xff, 0x00, 0x18, 0xfa,
+                    0xff, 0x00, 0x06, 0xfa,
                     hexSouceAddress,
                     hexSouceAddress,
                     (byte)(hexDeviceID & 0x000000ff),

@@ -122,9 +122,8 @@ namespace TalraLix
             if (clientID != mClientID)
                 return ERR_CLIENT_NOT_CONNECTED;
             uint pgn = (uint)(clientMessage[0] | clientMessage[1] << 8 | clientMessage[2] << 16);
-            // The how/priority byte holds the priority in its low three bits, or as the ID's top
-            // byte (0x18 for priority 6).
-            uint priority = clientMessage[3] < 8 ? clientMessage[3] & 7u : (uint)(clientMessage[3] >> 2) & 7u;
+            // The how/priority byte holds the priority in its low three bits.
+            uint priority = clientMessage[3] & 7u;
             if (((pgn >> 8) & 0xFF) < 240)
                 pgn = (pgn & 0x3FF00) | clientMessage[5];
             uint id = priority << 26 | pgn << 8 | clientMessage[4];
