@@ -32,8 +32,8 @@ namespace TalraLix
         }
 
         /// <summary>
-        /// Runs on Click rather than on SelectedIndexChanged, so the details only refresh when the
-        /// box is clicked. The bounds check guards against -1 when nothing is selected and against
+        /// Runs on SelectedIndexChanged, so the details refresh whenever the selection changes.
+        /// The bounds check guards against -1 when nothing is selected and against
         /// a list that has shrunk.
         /// </summary>
         private void comboBox1_Click(object sender, EventArgs e)
@@ -65,7 +65,7 @@ namespace TalraLix
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            this.comboBox1.Click += new System.EventHandler(this.comboBox1_Click);
+            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_Click);
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.ClientSize = new System.Drawing.Size(422, 315);
             this.Name = "Form3";
