@@ -413,17 +413,16 @@ namespace TalraLix
                     if (IntValue < 255)
                     {
                         IntValue -= 40;
-                        dr["Batt_Temp_C"] = IntValue;
+                        dr["Alt_Temp_C"] = IntValue;
                         double tempF = IntValue * 1.8 + 32.0;
-                        dr["Batt_Temp_F"] = tempF;
+                        dr["Alt_Temp_F"] = tempF;
                     }
                 }
                 catch { }
 
                 try
                 {
-                    // This writes the same battery temperature columns as the byte at offset 33,
-                    // so when this byte is below 255 it overwrites that value.
+                    // This byte holds the battery temperature, with the same -40 offset.
                     IntValue = int.Parse(record[0].ToString().Substring(36, 2), System.Globalization.NumberStyles.HexNumber);
                     if (IntValue < 255)
                     {

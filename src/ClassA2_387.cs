@@ -444,14 +444,12 @@ namespace TalraLix
                     if (intBuffer < 255)
                     {
                         intBuffer = intBuffer - 40;
-                        rowNew["Batt_Temp_C"] = intBuffer;
+                        rowNew["Alt_Temp_C"] = intBuffer;
                         double TempBuffer = intBuffer * 1.8 + 32;
-                        rowNew["Batt_Temp_F"] = TempBuffer;
+                        rowNew["Alt_Temp_F"] = TempBuffer;
                     }
                 }
                 catch { }
-                // This writes the same Batt_Temp columns as the block above, so a valid byte here
-                // replaces the earlier value.
                 try
                 {
                     //Batt_Temp_C
