@@ -380,30 +380,33 @@ namespace TalraLix
                 }
                 catch { }
 
-                // Unlike the Flags1 block above, this parse is not guarded, so a row shorter than
-                // 44 characters or a bad hex pair throws out of the whole method and no table is
-                // returned.
-                s = dr[0].ToString().Substring(42, 2);
-                b = byte.Parse(s, System.Globalization.NumberStyles.HexNumber);
+                // Like the Flags1 block above, this parse is guarded, so a row shorter than
+                // 44 characters or a bad hex pair leaves these boolean columns empty.
+                try
+                {
+                    s = dr[0].ToString().Substring(42, 2);
+                    b = byte.Parse(s, System.Globalization.NumberStyles.HexNumber);
 
-                // Flags1 bits 0 to 5 each fill one boolean column; bits 6 and 7 are not decoded.
-                if ((b & 0x01) != 0) internalDR["Alternator_Spinning"] = 1;
-                else internalDR["Alternator_Spinning"] = 0;
+                    // Flags1 bits 0 to 5 each fill one boolean column; bits 6 and 7 are not decoded.
+                    if ((b & 0x01) != 0) internalDR["Alternator_Spinning"] = 1;
+                    else internalDR["Alternator_Spinning"] = 0;
 
-                if (((b >> 0x01) & 0x01) != 0) internalDR["Ramp_Up"] = 1;
-                else internalDR["Ramp_Up"] = 0;
+                    if (((b >> 0x01) & 0x01) != 0) internalDR["Ramp_Up"] = 1;
+                    else internalDR["Ramp_Up"] = 0;
 
-                if (((b >> 0x02) & 0x01) != 0) internalDR["OVCO_Latch"] = 1;
-                else internalDR["OVCO_Latch"] = 0;
+                    if (((b >> 0x02) & 0x01) != 0) internalDR["OVCO_Latch"] = 1;
+                    else internalDR["OVCO_Latch"] = 0;
 
-                if (((b >> 0x03) & 0x01) != 0) internalDR["Leader_Follower"] = 1;
-                else internalDR["Leader_Follower"] = 0;
+                    if (((b >> 0x03) & 0x01) != 0) internalDR["Leader_Follower"] = 1;
+                    else internalDR["Leader_Follower"] = 0;
 
-                if (((b >> 0x04) & 0x01) != 0) internalDR["OVCO_Leader"] = 1;
-                else internalDR["OVCO_Leader"] = 0;
+                    if (((b >> 0x04) & 0x01) != 0) internalDR["OVCO_Leader"] = 1;
+                    else internalDR["OVCO_Leader"] = 0;
 
-                if (((b >> 0x05) & 0x01) != 0) internalDR["Warning_Light"] = 1;
-                else internalDR["Warning_Light"] = 0;
+                    if (((b >> 0x05) & 0x01) != 0) internalDR["Warning_Light"] = 1;
+                    else internalDR["Warning_Light"] = 0;
+                }
+                catch { }
                 try
                 {
                     s = dr[0].ToString().Substring(45, 2);
