@@ -63,8 +63,8 @@ namespace TalraLix
 
         /// <summary>
         /// Reads a recorded session file and rebuilds the internal data log records from the
-        /// 18FFCC... frames. Every exception is swallowed. On any failure the table returned is
-        /// empty, or is whatever the step before the failure produced.
+        /// 18FFCC... frames. Every exception is swallowed. A failure while reading ends the read,
+        /// and the frames read before it are still translated.
         /// </summary>
         public System.Data.DataTable GetInternalDataLog(string SessionDataLog)
         {
@@ -133,7 +133,12 @@ namespace TalraLix
                         }
                     }
                 }
-
+            }
+            catch
+            {
+            }
+            try
+            {
                 // Three frames are concatenated into one record. A trailing group of one or two
                 // frames is dropped. For example, 10 raw rows give 3 records and 1 leftover frame.
                 string timeStampValues = string.Empty;

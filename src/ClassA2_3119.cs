@@ -94,8 +94,8 @@ namespace TalraLix
                                 {
                                     ushort size = ushort.Parse(words[6]);
                                     // The line must hold at least "size" byte fields after the
-                                    // length field, or indexing throws. That error ends the whole
-                                    // read, and the empty result table is returned.
+                                    // length field, or indexing throws. That error ends the
+                                    // read, and the rows read before it are still translated.
                                     for (int i = 7; i < (size + 7); i++)
                                     {
                                         MessageString += words[i] + " ";
@@ -116,8 +116,11 @@ namespace TalraLix
                         }
                     }
                 }
-
-                MessageString = string.Empty;
+            }
+            catch { }
+            try
+            {
+                string MessageString = string.Empty;
                 byte messageStep = 1;
                 // Four consecutive 8-byte rows are joined into one 32-byte record. Up to three
                 // rows left over at the end are dropped.

@@ -127,7 +127,7 @@ namespace TalraLix
         #region TranslateInternalDataLog
         /// <summary>
         /// Reads a memory download trace, keeps the data bytes of 18FFCC lines after the header,
-        /// and returns the translated table. On error it returns an empty table.
+        /// and returns the translated table. On a read error it returns the records read before the error.
         /// </summary>
         public DataTable GetInternalDataLog(string SessionDataLog)
         {
@@ -194,6 +194,12 @@ namespace TalraLix
                         }
                     }
                 }
+            }
+            catch
+            {
+            }
+            try
+            {
                 // Four 8-byte rows are joined into one 32-byte record, which
                 // TranslateInternalDataLog reads by fixed offsets. If the row count is not a
                 // multiple of four, the rows left over at the end are dropped.
@@ -966,11 +972,11 @@ namespace TalraLix
                 if (((ByteBuff >> 1) & 0x01) != 0)
                 {
                     //Check the "Soft Start" 1 Box.
-                    rowNew["Soft_Start"] = 1;
+                    setIfColumnExists(rowNew, "Soft_Start", 1);
                 }
                 else
                 {
-                    rowNew["Soft_Start"] = 0;
+                    setIfColumnExists(rowNew, "Soft_Start", 0);
                 }
                 if (((ByteBuff >> 2) & 0x01) != 0)
                 {
@@ -984,20 +990,20 @@ namespace TalraLix
                 if (((ByteBuff >> 3) & 0x01) != 0)
                 {
                     //Check the "Leader" 1 Box.
-                    rowNew["Leader"] = 1;
+                    setIfColumnExists(rowNew, "Leader", 1);
                 }
                 else
                 {
-                    rowNew["Leader"] = 0;
+                    setIfColumnExists(rowNew, "Leader", 0);
                 }
                 if (((ByteBuff >> 4) & 0x01) != 0)
                 {
                     //Check the "OVCO Leader" 1 Box.
-                    rowNew["OVCO_Leader"] = 1;
+                    setIfColumnExists(rowNew, "OVCO_Leader", 1);
                 }
                 else
                 {
-                    rowNew["OVCO_Leader"] = 0;
+                    setIfColumnExists(rowNew, "OVCO_Leader", 0);
                 }
                 if (((ByteBuff >> 5) & 0x01) != 0)
                 {
@@ -1011,20 +1017,20 @@ namespace TalraLix
                 if (((ByteBuff >> 6) & 0x01) != 0)
                 {
                     //Check the "Field Coil Failure" Box.
-                    rowNew["Field_Coil_Failure"] = 1;
+                    setIfColumnExists(rowNew, "Field_Coil_Failure", 1);
                 }
                 else
                 {
-                    rowNew["Field_Coil_Failure"] = 0;
+                    setIfColumnExists(rowNew, "Field_Coil_Failure", 0);
                 }
                 if (((ByteBuff >> 7) & 0x01) != 0)
                 {
                     //Check the "Follower Comm Timeout" Box.
-                    rowNew["Follower_Comm_Timeout"] = 1;
+                    setIfColumnExists(rowNew, "Follower_Comm_Timeout", 1);
                 }
                 else
                 {
-                    rowNew["Follower_Comm_Timeout"] = 0;
+                    setIfColumnExists(rowNew, "Follower_Comm_Timeout", 0);
                 }
             }
             catch { }
@@ -1131,6 +1137,13 @@ namespace TalraLix
             }
             catch { }
             myDT.Rows.Add(rowNew);
+        }
+        private static void setIfColumnExists(DataRow row, string columnName, int value)
+        {
+            if (row.Table.Columns.Contains(columnName))
+            {
+                row[columnName] = value;
+            }
         }
 
         /// <summary>

@@ -79,9 +79,9 @@ namespace TalraLix
 		/// <summary>
 		/// Reads a session file and rebuilds the stored internal data log. Only lines without ";"
 		/// that carry an " 18FFCC" frame count. The first DataLogLiveSessionStart (512) such frames
-		/// are skipped, and every later frame's data bytes become one row of D. Any exception
-		/// leaves the method returning whatever F holds, which is an empty table if translation was
-		/// not reached.
+		/// are skipped, and every later frame's data bytes become one row of D. An exception while
+		/// reading ends the read, and the rows read before it are still translated. Any later
+		/// exception leaves the method returning whatever F holds.
 		/// </summary>
 		public DataTable GetInternalDataLog(string SessionDataLog)
 		{
@@ -136,6 +136,12 @@ namespace TalraLix
 						}
 					}
 				}
+			}
+			catch
+			{
+			}
+			try
+			{
 				s = string.Empty;
 				// Three consecutive frames are joined into one E row, giving the space-separated
 				// byte string TranslateInternalDataLog expects. One or two trailing frames that do

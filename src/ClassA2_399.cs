@@ -62,8 +62,8 @@ namespace TalraLix
         }
 
         /// <summary>
-        /// Returns an empty table if the file cannot be read or parsing throws, because the catch
-        /// below swallows every error and the legacy table is still empty at that point.
+        /// An error while reading ends the read, and the records read before it are still
+        /// translated. A later error returns an empty table.
         /// </summary>
         public DataTable GetInternalDataLog(String SessionDataLog)
         {
@@ -109,8 +109,7 @@ namespace TalraLix
                                     // 18FFCC1A - Centinel status data
                                     UInt16 ByteLength = UInt16.Parse(words[6]);
                                     // A line that has fewer data words than its length field
-                                    // throws here and ends the whole parse through the outer
-                                    // catch.
+                                    // throws here and ends the read.
                                     for (int i = 7; i < (ByteLength + 7); i++)
                                         myFormattedDataString += words[i] + " ";
                                 }
@@ -130,7 +129,12 @@ namespace TalraLix
                         }
                     }
                 }
-
+            }
+            catch
+            {
+            }
+            try
+            {
                 /* ==========================================
                  * Based on byte position convert raw data
                  * to readable Datalog

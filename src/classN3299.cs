@@ -114,7 +114,7 @@ namespace TalraLix
                   if (line.Contains(" 18FFCC1A "))
                   {
                     // The length token comes from the line itself. A line with fewer tokens than
-                    // it claims throws here, and the outer catch ends all parsing.
+                    // it claims throws here and ends the read; the rows read before it are kept.
                     UInt16 countThis = UInt16.Parse(strArray[6]);
                     for (int i = 7; i < (countThis + 7); i++)
                     {
@@ -139,6 +139,11 @@ namespace TalraLix
             }
           }
         }
+      }
+      catch
+      { }
+      try
+      {
         string myState = string.Empty;
         // Every four consecutive packets are joined into one row. For example, packets 1 to 4 give
         // row 1, and packets 5 to 8 give row 2. A trailing group of one to three packets is never
