@@ -336,13 +336,13 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(10) 
-					// Writes the same Batt_Temp columns as Data(9), so when both bytes are valid
-					// this value replaces the earlier one.
+					// Writes the Alt_Temp columns, with the same offset and no-reading value as
+					// Data(9).
 					i = Int32.Parse(d[0].ToString().Substring(36, 2), System.Globalization.NumberStyles.HexNumber);
 					if (i < 0xFF)
 					{
-						i -= 40; dr["Batt_Temp_C"] = i;
-						double f = (i * 1.8000) + 32.00; dr["Batt_Temp_F"] = f;
+						i -= 40; dr["Alt_Temp_C"] = i;
+						double f = (i * 1.8000) + 32.00; dr["Alt_Temp_F"] = f;
 					}
 				}
 				catch { }
