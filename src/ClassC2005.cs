@@ -513,12 +513,12 @@ namespace TalraLix
             try
             {
                 // BitConverter.ToString produces "XX-XX-…", with three characters per byte.
-                // Offsets 6, 9 and 18 are therefore bytes 2, 3 and 6. A dot goes after the first
+                // Offsets 12, 15 and 18 are therefore bytes 4, 5 and 6. A dot goes after the first
                 // digit, so byte 0x11 reads as "1.1". The hardware version is not copied to
                 // last_Hardware_Version.
                 string hexRAW = BitConverter.ToString(msg.DATA);
-                dr["Hardware_Version"] = hexRAW.Substring(6, 2).Insert(1, ".");
-                dr["Bootloader_Version"] = last_Bootloader_Version = hexRAW.Substring(9, 2).Insert(1, ".");
+                dr["Hardware_Version"] = hexRAW.Substring(12, 2).Insert(1, ".");
+                dr["Bootloader_Version"] = last_Bootloader_Version = hexRAW.Substring(15, 2).Insert(1, ".");
                 dr["Software_Version"] = last_Software_Version = hexRAW.Substring(18, 2).Insert(1, ".");
             }
             catch{}
