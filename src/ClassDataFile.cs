@@ -251,7 +251,7 @@ namespace TalraLix
                                 }
                                 else if ("NAME:" == dfLineUpper.Substring(12, 5))
                                 {
-                                    dfSessionName = line.Substring(13).Trim();
+                                    dfSessionName = line.Substring(17).Trim();
                                 }
                                 else if ("STARTED:" == dfLineUpper.Substring(10, 8))
                                 {
