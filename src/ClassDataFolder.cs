@@ -17,11 +17,11 @@ namespace TalraLix
             {
                 df = TalraLix.Properties.Resources.dataLogFolderDefault;
                 // A default starting with "Documents\" is rebased onto the user's personal folder.
-                // Offset 10 drops "Documents" but keeps the backslash, so the result is
+                // Offset 9 drops "Documents" but keeps the backslash, so the result is
                 // "<Personal>\rest".
                 if (df.StartsWith(@"Documents\"))
                 {
-                    df = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + df.Substring(10, df.Length - 10).Trim();
+                    df = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + df.Substring(9, df.Length - 9).Trim();
                 }
             }
             else
@@ -42,7 +42,7 @@ namespace TalraLix
                 df = TalraLix.Properties.Resources.dataLogFolderDefault;
                 if (df.StartsWith(@"Documents\"))
                 {
-                    df = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + df.Substring(10, df.Length - 10).Trim();
+                    df = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + df.Substring(9, df.Length - 9).Trim();
                 }
             }
         }
