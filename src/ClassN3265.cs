@@ -104,7 +104,7 @@ namespace TalraLix
         }//end public DataTable getDataStructure()
 
         /// <summary>
-        /// Each identifier ends in source address 0x1A. Slots that are never assigned stay 0.
+        /// Each identifier ends in source address 0x1A.
         /// </summary>
         public UInt32[] getLeaderFilterIDs()
         {
@@ -112,8 +112,8 @@ namespace TalraLix
                                             0x18FED51A, //Alternator Speed
                                             0x18FEF71A, //Voltages
                                             0, 0, 0, 0, 0, 0};
-            msgIDs[2] = 0x18FFC81A;
-            msgIDs[2] = 0x18FFC91A;
+            msgIDs[3] = 0x18FFC81A;
+            msgIDs[4] = 0x18FFC91A;
             msgIDs[5] = 0x18FFCC1A;
             msgIDs[6] = 0x18FFD11A; //Fast Message
             msgIDs[7] = 0x18FFD21A;
@@ -654,7 +654,7 @@ namespace TalraLix
                 double tVal = Math.Round((short)((newMsg.DATA[7] << 8) + (newMsg.DATA[6])) * 0.05, 1);
                 if (tVal < 100 && tVal >= 0)
                 {
-                    newRow["Fast_Battery_Voltage"] = (last_Battery_Voltage = tVal);
+                    newRow["Battery_Voltage"] = (last_Battery_Voltage = tVal);
                 }//end if (tVal < 100)
             }//end try
             catch { }
@@ -701,7 +701,7 @@ namespace TalraLix
                 double tVal = Math.Round((short)((newMsg.DATA[7] << 8) + (newMsg.DATA[6])) * 0.05, 1);
                 if (tVal < 100 && tVal >= 0)
                 {
-                    newRow["Fast_Battery_Voltage"] = (last_Battery_Voltage = tVal);
+                    newRow["Battery_Voltage"] = (last_Battery_Voltage = tVal);
                 }//end if (tVal < 100)
             }//end try
             catch { }
