@@ -644,7 +644,8 @@ namespace TalraLix
                     }
                     catch (Exception error)
                     {
-                        richTextBoxStatus.AppendText(error.Message.ToString() + "\n");
+                        string errorText = error.Message.ToString() + "\n";
+                        richTextBoxStatus.BeginInvoke((MethodInvoker)delegate { richTextBoxStatus.AppendText(errorText); });
                     }
                 }
             }

@@ -75,7 +75,8 @@ namespace TalraLix
 
                     catch (Exception ex)
                     {
-                        richTextBoxStatus.AppendText(ex.Message.ToString() + "\n");
+                        string text = ex.Message.ToString() + "\n";
+                        richTextBoxStatus.BeginInvoke((MethodInvoker)delegate { richTextBoxStatus.AppendText(text); });
                     }
                 }
             }
