@@ -81,9 +81,10 @@ namespace TalraLix
           }
           catch (Exception error)
           {
-            // This runs on the worker thread, so the text box is touched across threads here. Any
+            // This runs on the worker thread, so the text box update is handed to the UI thread. Any
             // exception from one frame is reported and the loop carries on with the next frame.
-            richTextBoxStatus.AppendText(error.Message.ToString() + "\n");
+            string errorText = error.Message.ToString() + "\n";
+            richTextBoxStatus.BeginInvoke((MethodInvoker)delegate { richTextBoxStatus.AppendText(errorText); });
           }
         }
       }
