@@ -295,6 +295,7 @@ namespace TalraLix
             catch (Exception ex)
             {
                 Console.WriteLine("{0}", ex.Message);
+                LogWrite("DDT file load ended early. Rest of file is aborted ! " + ex.Message);
             }
 
             return mDDTTable;
