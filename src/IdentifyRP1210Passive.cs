@@ -127,6 +127,8 @@ namespace TalraLix
                     // flag.
                     ClientID = myRP1210Class.pRP1210_ClientConnect((IntPtr)0, 1, ConnectProtocol, 0, 0, 0);
 
+                    if (ClientID < 128 && ClientID > -1)
+                        myRP1210Class.pRP1210_ClientDisconnect(ClientID);
                     myRP1210Class.FreeLibraryAndFunctions();
                 }
                 catch
