@@ -76,6 +76,7 @@ namespace TalraLix
             if (!createDataFile())
             {
                 this.Close();
+                return;
             }
             richTextBoxStatus.AppendText("Data file created...\n");
             // Adapter type and baud rate have to be copied before the search, because
