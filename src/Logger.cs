@@ -20,8 +20,8 @@ namespace TalraLix
     }
 
     /// <summary>
-    /// Appends to ErrorLog.txt next to the executable. The writer is opened on first use and then
-    /// kept open and flushed after every write.
+    /// Appends to ErrorLog.txt next to the executable. The writer is opened for each write and
+    /// closed again after it.
     /// </summary>
     public class LogWritter
     {
@@ -77,6 +77,8 @@ namespace TalraLix
 
                 m_Writer.Write("\r\n{0}: {1},{2},{3} -> {4}:{5}", DateTime.Now.ToString(MyStrings.DTFormat), memberName, sourceFilePath, sourceLineNumber, msgLog, msgShow);
                 m_Writer.Flush();
+                m_Writer.Close();
+                m_WriterOpen = false;
             }
 
             catch (Exception ex)
@@ -105,6 +107,8 @@ namespace TalraLix
                 }
                 m_Writer.Write("\r\n{0}: {1}:{2}", DateTime.Now.ToString(MyStrings.DTFormat), msgLog, msgShow);
                 m_Writer.Flush();
+                m_Writer.Close();
+                m_WriterOpen = false;
             }
 
             catch (Exception ex)
