@@ -622,6 +622,7 @@ namespace TalraLix
                             dr["msgTime"] = msgTime;
                             dr["msgMinutes"] = Math.Round((((float)msgTime) / 60000), 2);
                             dr["Alternator_Voltage_14"] = mySingle;
+                            myChartData.Rows.Add(dr);
                         }
                         returnValue.Add(Alternator_Voltage_14, myTemp);
 
@@ -641,6 +642,7 @@ namespace TalraLix
                             dr["msgTime"] = msgTime;
                             dr["msgMinutes"] = Math.Round((((float)msgTime) / 60000), 2);
                             dr["Battery_Voltage_28"] = mySingle;
+                            myChartData.Rows.Add(dr);
                         }
                         returnValue.Add(Battery_Voltage_28, myTemp);
                         break;
@@ -661,6 +663,7 @@ namespace TalraLix
                             dr["msgTime"] = msgTime;
                             dr["msgMinutes"] = Math.Round((((float)msgTime) / 60000), 2);
                             dr["Battery_Voltage_14"] = mySingle;
+                            myChartData.Rows.Add(dr);
                         }
                         returnValue.Add(Battery_Voltage_14, myTemp);
                         break;
@@ -723,10 +726,16 @@ namespace TalraLix
                         transEqualizerBatteryBankTemperature(msgData, msgTime, msgCount, returnValue, myChartData);//Batteru_Temperature_C, F
                         break;
                     case 0x00FFE0:                                  // 0x00FFE0 = J1939PF65504
-                        transDeviceID(msgData, msgTime, msgCount, returnValue);//Device_ID,Device_Name
-                        transHardwareVersion(msgData, msgTime, msgCount, returnValue);//Hardware_Version
-                        transSoftwareVersion(msgData, msgTime, msgCount, returnValue);//Software_Version
-                        transBootLoaderVersion(msgData, msgTime, msgCount, returnValue);//BootLoader_Version
+                        try
+                        {
+                            transDeviceID(msgData, msgTime, msgCount, returnValue);//Device_ID,Device_Name
+                            transHardwareVersion(msgData, msgTime, msgCount, returnValue);//Hardware_Version
+                            transSoftwareVersion(msgData, msgTime, msgCount, returnValue);//Software_Version
+                            transBootLoaderVersion(msgData, msgTime, msgCount, returnValue);//BootLoader_Version
+                        }
+                        catch
+                        {
+                        }
                         break;
                     case 0x00FFE2:                                  // 0x00FFE2 = J1939PGN65506
                         transEqualizerOutputCurrent(msgData, msgTime, msgCount, returnValue, myChartData);//Equalizer_Output_Current
@@ -874,8 +883,14 @@ namespace TalraLix
                         transSetPoint(msgData, msgTime, msgCount, returnValue, myChartData);   //Set_Point
                         transBatteryTypeV8(msgData, msgTime, msgCount, returnValue);    //Battery_Type and Location
                         transFlagsV2(msgData, msgTime, msgCount, returnValue);          //Flags
-                        transFlags2(msgData, msgTime, msgCount, returnValue, myChartData);  //Flags2
-                        transFlags3(msgData, msgTime, msgCount, returnValue);//Flags3
+                        try
+                        {
+                            transFlags2(msgData, msgTime, msgCount, returnValue, myChartData);  //Flags2
+                            transFlags3(msgData, msgTime, msgCount, returnValue);//Flags3
+                        }
+                        catch
+                        {
+                        }
                         break;
                     case 0x00FFE0:                                  // 0x00FFE0 = J1939PF65504
                         transDeviceID(msgData, msgTime, msgCount, returnValue);       //Device_ID,Device_Name
@@ -2596,6 +2611,7 @@ namespace TalraLix
             Int32 myTemp32 = 0;
             Int32 myTempByte = 0;
             Double dblVal = 0;
+            Double lowSideVal = 0;
 
             switch (msgPGN)
             {
@@ -2616,6 +2632,7 @@ namespace TalraLix
                             {
                                 dblVal = Math.Round(myTemp32 * 0.005, 3);
                                 translationTable.Add(Battery_Voltage_14, dblVal.ToString("0.000"));
+                                lowSideVal = dblVal;
 
                                 DataRow dr = myChartData.NewRow();
                                 dr["msgCount"] = msgCount;
@@ -2635,7 +2652,7 @@ namespace TalraLix
                             else
                             {
                                 dblVal = Math.Round(myTemp32 * 0.005, 3);
-                                double myDouble = dblVal - double.Parse(Battery_Voltage_14.ToString());
+                                double myDouble = dblVal - lowSideVal;
                                 translationTable.Add(Battery_Voltage_28, myDouble.ToString("0.000"));
 
                                 DataRow dr = myChartData.NewRow();
@@ -2727,7 +2744,7 @@ namespace TalraLix
                             myTemp = msgData.Substring(3, 2) + msgData.Substring(0, 2);
                             myTemp32 = Int32.Parse(myTemp, System.Globalization.NumberStyles.HexNumber);
 
-                            if (myTemp32 <= 0 || myTemp32 >= 0x7FFF)
+                            if (myTemp32 <= 0 || myTemp32 >= 0xFFFF)
                             {
                                 translationTable.Add(Equalizer_Output_Current, "---");
                             }
