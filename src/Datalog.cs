@@ -101,7 +101,7 @@ namespace TalraLix
                     outputFile.WriteLine(";$FILEVERSION=1.3");
                         // STARTTIME is written with ten decimal places. Util.DateTime2PCAN
                         // converts the DateTime into the number this header expects.
-                        outputFile.WriteLine(";$STARTTIME=" + Util.DateTime2PCAN(createTime).ToString("F10"));
+                        outputFile.WriteLine(";$STARTTIME=" + Util.DateTime2PCAN(createTime).ToString("F10", System.Globalization.CultureInfo.InvariantCulture));
                         outputFile.WriteLine(";");
                         
                    

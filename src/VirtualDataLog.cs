@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 
@@ -111,7 +112,7 @@ namespace TalraLix
                     // Standard time offset is .0000000001 days
                     //   Adding one digit will increase skew by 8.64 Seconds per day(or .36 hours per day)
                     //   Every additional digit will increase skew by 10x
-                    file.WriteLine(";$STARTTIME=" + Util.DateTime2PCAN(startTime).ToString("F10"));
+                    file.WriteLine(";$STARTTIME=" + Util.DateTime2PCAN(startTime).ToString("F10", CultureInfo.InvariantCulture));
                     file.WriteLine(";");
                     file.WriteLine("; ---------------------------------------------------------------");
                     file.WriteLine(";   Message Number");
