@@ -465,16 +465,15 @@ namespace TalraLix
         catch { }
         try
         {
-          // This field writes the same battery temperature columns as the one above. When both
-          // parse, this later value is the one kept.
+          // This field holds the alternator temperature, using the same offset as the ones above.
           valueHold = int.Parse(myRow[0].ToString().Substring(39, 2), System.Globalization.NumberStyles.HexNumber);
           if (valueHold < 255)
           {
             valueHold = valueHold - 40;
-            myRow2["Batt_Temp_C"] = valueHold;
+            myRow2["Alt_Temp_C"] = valueHold;
             double dou = (double)valueHold;
             dou = (dou * 1.8) + 32.0;
-            myRow2["Batt_Temp_F"] = dou;
+            myRow2["Alt_Temp_F"] = dou;
           }
         }
         catch { }
