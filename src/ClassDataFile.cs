@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Data;
 using System.Linq;
@@ -677,6 +678,7 @@ namespace TalraLix
                     tempTable.ImportRow(tempLogTable.Rows[0]);
                     foreach (DataRow r1 in tempLogTable.Rows)
                     {
+                        List<int> merged = new List<int>();
                         for (int xt = StartingDataColumn; xt < tempTable.Columns.Count; xt++)
                         {
                             if (r1[xt] != DBNull.Value)
@@ -684,12 +686,15 @@ namespace TalraLix
                                 if (tempTable.Rows[i][xt] == DBNull.Value)
                                 {
                                     tempTable.Rows[i][xt] = r1[xt];
+                                    merged.Add(xt);
                                 }
                                 else
                                 {
                                     // On the first source row (n = 0), which is also the seeded
                                     // row, the loop never starts a new output row.
                                     if (n <= 0) break;
+                                    foreach (int m in merged)
+                                        tempTable.Rows[i][m] = DBNull.Value;
                                     tempTable.ImportRow(r1);
                                     i++;
                                     break;

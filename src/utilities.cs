@@ -209,6 +209,7 @@ namespace TalraLix
 
                     foreach (DataRow dr in dt1.Rows)
                     {
+                        List<int> merged = new List<int>();
                         for (int index = StartingDataColumn; index < condensed.Columns.Count; index++)
                         {
                             if (dr[index] != System.DBNull.Value)
@@ -216,11 +217,14 @@ namespace TalraLix
                                 if (condensed.Rows[rowCount][index] == System.DBNull.Value)
                                 {
                                     condensed.Rows[rowCount][index] = dr[index];
+                                    merged.Add(index);
                                 }
                                 else
                                 {
                                     if (loopCount > 0)
                                     {
+                                        foreach (int m in merged)
+                                            condensed.Rows[rowCount][m] = System.DBNull.Value;
                                         condensed.ImportRow(dr);
                                         rowCount++;
                                     }
