@@ -206,6 +206,88 @@ namespace TalraLix.Tests
             Assert.Equal(new[] { "22.75", "13.65" }, lines.Skip(1).Select(l => l.Split(',')[Array.IndexOf(header, "Alt_Volt_28")]));
         }
 
+        /// <summary>
+        /// An A2-389: the session export starts a new row without leaving that row's values in the
+        /// row before, and the internal chart keeps the alternator and battery temperatures apart
+        /// and charts the records read before a cut line.
+        /// </summary>
+        [Fact]
+        public void AnA2_389ExportsEachValueOnceAndChartsItsLogUpToACutLine()
+        {
+            string a2389 = name + "-a2389";
+            // Byte 11 of each record is the battery temperature and byte 12 the alternator's,
+            // both offset by 40: 5A is 50 C and 64 is 60 C.
+            string[] record = Enumerable.Repeat("00", 11).Concat(new[] { "5A", "64" }).Concat(Enumerable.Repeat("00", 11)).ToArray();
+            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, a2389 + ".solmedex"), new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01A", "52 00 00 00 FF FF 12 FF"),
+                Frame(2, 1000, "Rx", "18FFC91A", "30 02 00 00 00 00 00 00"),
+                Frame(3, 2000, "Rx", "18FFC81A", "0A 00 00 FC 01 00 32 41"),
+            }.Concat(Download("18FFCC1A", ClassA2_389.DataLogLiveSessionStart, record.Concat(record)))
+             .Concat(new[] { Frame(2000, 200000, "DL", "18FFCC1A", "00 00") }));
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = TestSupport.OpenData(a2389);
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonExportSession_Click"));
+                string[] lines = File.ReadAllLines(Path.Combine(TestSupport.LogFolder, a2389 + ".csv"));
+                int temperature = Array.IndexOf(lines[0].Split(','), "Batt_Temp_C");
+                Assert.Equal(new[] { "=NA()", "25" }, lines.Skip(1).Select(l => l.Split(',')[temperature]));
+
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphInternal_Click"));
+                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                DataRow[] rows = chart.myChartData.Rows.Cast<DataRow>().ToArray();
+                Assert.Equal(new object[] { 60, 60 }, rows.Select(r => r["Alternator_Temperature_C"]));
+                Assert.Equal(new object[] { 50, 50 }, rows.Select(r => r["Battery_Temperature_C"]));
+                TestSupport.OnUi(() => { chart.Close(); data.Close(); });
+            }
+        }
+
+        [Fact]
+        public void AnA2_387SessionChartKeepsTheFlagsAfterSpin()
+        {
+            string a2387 = name + "-a2387";
+            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, a2387 + ".solmedex"), new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01A", "4E 00 00 00 FF FF 10 FF"),
+                // The long layout (FF in byte 4) has its flags in byte 6: spin, OVCO latched and
+                // warning.
+                Frame(2, 1000, "Rx", "18FFA31A", "30 02 00 00 FF 00 25 05"),
+            });
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = TestSupport.OpenData(a2387);
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
+                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                DataRow flags = chart.myChartData.Rows.Cast<DataRow>().Single(r => r["Spin"] != DBNull.Value);
+                Assert.Equal(new object[] { true, true }, new[] { flags["OVCO_Latch"], flags["Warning"] });
+                TestSupport.OnUi(() => { chart.Close(); data.Close(); });
+            }
+        }
+
+        [Fact]
+        public void AnN3299SessionChartGoesOnPastItsFlagsFrame()
+        {
+            string n3299 = name + "-n3299";
+            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, n3299 + ".solmedex"), new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01A", "5F 00 00 00 FF FF 12 FF"),
+                Frame(2, 60000, "Rx", "18FEF71A", "00 00 38 02 40 02 30 02"),
+                Frame(3, 90000, "Rx", "18FFC91A", "30 02 00 00 00 05 06 00"),
+                Frame(4, 120000, "Rx", "18FEF71A", "00 00 40 02 40 02 38 02"),
+            });
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = TestSupport.OpenData(n3299);
+                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
+                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                Assert.Equal(new[] { 28.4f, 28.8f }, chart.myChartData.Rows.Cast<DataRow>().Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray());
+                TestSupport.OnUi(() => { chart.Close(); data.Close(); });
+            }
+        }
+
         [Fact]
         public void ExportInternalOutsideTheSafeDomainOnlySaysSo()
         {
