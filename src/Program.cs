@@ -15,7 +15,7 @@ namespace TalraLix
         {
             // This must run before any window is created, or WinForms throws.
             Application.SetCompatibleTextRenderingDefault(false);
-            // Fix to Issue #156569 Gauge absorb the "." (dot) but take into consideration the comma (,) so the values has to be displayed clear.
+            // Gauge absorb the "." (dot) but take into consideration the comma (,) so the values has to be displayed clear.
             if (Thread.CurrentThread.CurrentCulture.Name != "en-US")
             {
                 CultureInfo US = CultureInfo.CreateSpecificCulture("en-US");
