@@ -149,7 +149,7 @@ namespace TalraLix
 						startLine++;
 						// The first 512 matching frames are skipped and never reach the tables;
 						// only frames after them are decoded.
-						if (startLine > 512)
+						if (startLine > DataLogLiveSessionStart)
 						{
 							lineNum++;
 							var strLine2 = string.Empty;

@@ -156,7 +156,7 @@ namespace TalraLix
                             {
                                 numByte++;
                                 // Skip File Header
-                                if (numByte > 512)
+                                if (numByte > DataLogLiveSessionStart)
                                 {
                                     numRead += 1;
                                     string dataBuffer = string.Empty;
