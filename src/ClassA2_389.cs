@@ -79,24 +79,24 @@ namespace TalraLix
 		/// <summary>
 		/// Reads a session file and rebuilds the stored internal data log. Only lines without ";"
 		/// that carry an " 18FFCC" frame count. The first DataLogLiveSessionStart (512) such frames
-		/// are skipped, and every later frame's data bytes become one row of D. An exception while
-		/// reading ends the read, and the rows read before it are still translated. Any later
-		/// exception leaves the method returning whatever F holds.
+		/// are skipped, and every later frame's data bytes become one row of frames. An exception
+		/// while reading ends the read, and the rows read before it are still translated. Any later
+		/// exception leaves the method returning whatever the translated table holds.
 		/// </summary>
 		public DataTable GetInternalDataLog(string SessionDataLog)
 		{
-			DataTable D = new DataTable();
-			D.Columns.Add("DL8x4", typeof(string));
+			DataTable frames = new DataTable();
+			frames.Columns.Add("DL8x4", typeof(string));
 
-			DataTable E = new DataTable();
-			E.Columns.Add("DL8x3", typeof(string));
+			DataTable records = new DataTable();
+			records.Columns.Add("DL8x3", typeof(string));
 
-			DataTable F = new DataTable();
+			DataTable translated = new DataTable();
 
 			string s = string.Empty;
 			DataRow dr;
-			int i = 0;
-			int k = 0;
+			int keptFrames = 0;
+			int frameCount = 0;
 			try
 			{
 				using (StreamReader sr = new StreamReader(SessionDataLog))
@@ -107,13 +107,13 @@ namespace TalraLix
 						{
 							if (s.Contains(" 18FFCC"))
 							{
-								// k counts every matching frame, including the skipped ones, so
-								// frame 513 is the first kept.
-								k++; if (k > DataLogLiveSessionStart)
+								// frameCount counts every matching frame, including the skipped ones,
+								// so frame 513 is the first kept.
+								frameCount++; if (frameCount > DataLogLiveSessionStart)
 								{
-									i++;
+									keptFrames++;
 									string container = string.Empty;
-									DataRow dl = D.NewRow();
+									DataRow frameRow = frames.NewRow();
 									string[] parts = s.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 									// For this ID the length field sits one token later than for
 									// the other 18FFCC frames, so both the length index and the
@@ -129,8 +129,8 @@ namespace TalraLix
 										container = string.Empty;
 										for (int j = 6; j < length + 6; j++) { container += parts[j] + " "; }
 									}
-									dl[0] = container.Trim();
-									D.Rows.Add(dl);
+									frameRow[0] = container.Trim();
+									frames.Rows.Add(frameRow);
 								}
 							}
 						}
@@ -143,37 +143,37 @@ namespace TalraLix
 			try
 			{
 				s = string.Empty;
-				// Three consecutive frames are joined into one E row, giving the space-separated
+				// Three consecutive frames are joined into one row of records, giving the space-separated
 				// byte string TranslateInternalDataLog expects. One or two trailing frames that do
 				// not complete a group of three are never added.
-				byte sid = 1;
+				byte frameInRecord = 1;
 
-				foreach (DataRow d in D.Rows)
+				foreach (DataRow frame in frames.Rows)
 				{
-					switch (sid)
+					switch (frameInRecord)
 					{
-						case 1: s = d[0].ToString(); sid++; break;
-						case 2: s = s + " " + d[0].ToString(); sid++; break;
+						case 1: s = frame[0].ToString(); frameInRecord++; break;
+						case 2: s = s + " " + frame[0].ToString(); frameInRecord++; break;
 						default:
-							s = s + " " + d[0].ToString();
-							dr = E.NewRow(); dr[0] = s;
-							E.Rows.Add(dr);
-							sid = 1; break;
+							s = s + " " + frame[0].ToString();
+							dr = records.NewRow(); dr[0] = s;
+							records.Rows.Add(dr);
+							frameInRecord = 1; break;
 					}
 				}
-				F = TranslateInternalDataLog(E);
+				translated = TranslateInternalDataLog(records);
 				if (Utilities.IsSafeDomain())
 				{
 					string path = SessionDataLog.Replace(".solmedex", ".txt");
 					// generate data file log right here
-					Data.toCSV(D, path);
-					Data.toCSV(E, path);
+					Data.toCSV(frames, path);
+					Data.toCSV(records, path);
 				}
 			}
 			catch
 			{
 			}
-			return F;
+			return translated;
 		}
 
 		/// <summary>
@@ -184,37 +184,37 @@ namespace TalraLix
 		/// </summary>
 		private DataTable TranslateInternalDataLog(DataTable DataLog)
 		{
-			DataTable L = UniversalDataStructure.GetDataTable();
+			DataTable translated = UniversalDataStructure.GetDataTable();
 
 			string s = string.Empty;
 			int i = 0;
 			byte b = 0x00;
-			byte c = 0x00;
-			byte e = 0;
+			byte voltageHighBits = 0x00;
+			byte currentHighBits = 0;
 			double v = 0.00;
 
-			ulong m = 0;
+			ulong recordNumber = 0;
 			byte j = 0x00;
-			foreach (DataRow d in DataLog.Rows)
+			foreach (DataRow record in DataLog.Rows)
 			{
-				m++;
+				recordNumber++;
 				j++;
-				DataRow dr = L.NewRow();
-				dr["Msg_Number"] = m; // test number = msgNumber
+				DataRow dr = translated.NewRow();
+				dr["Msg_Number"] = recordNumber; // test number = msgNumber
 				// Records are DataLogRate (30000) ms apart. Record 2 gives 60000 ms.
-				dr["Msg_Milliseconds"] = (double)(m * DataLogRate);
+				dr["Msg_Milliseconds"] = (double)(recordNumber * DataLogRate);
 				try
 				{// Data(0) 
 					// The first byte holds the two upper bits for each of the next four voltage
-					// fields, two bits per field starting at bit 0. c keeps it because b is reused
-					// later.
-					b = Byte.Parse(d[0].ToString().Substring(0, 2), System.Globalization.NumberStyles.HexNumber); c = b;
+					// fields, two bits per field starting at bit 0. voltageHighBits keeps it because b is
+					// reused later.
+					b = Byte.Parse(record[0].ToString().Substring(0, 2), System.Globalization.NumberStyles.HexNumber); voltageHighBits = b;
 				}
 				catch { }
 				try
 				{// Data(0) 
-					i = Int32.Parse(d[0].ToString().Substring(3, 2), System.Globalization.NumberStyles.HexNumber);
-					int p = c & 0x03;
+					i = Int32.Parse(record[0].ToString().Substring(3, 2), System.Globalization.NumberStyles.HexNumber);
+					int p = voltageHighBits & 0x03;
 					// The bit pair maps with its bits swapped: 1 adds 0x200 and 2 adds 0x100. For
 					// example, low byte 0x20 with pair 2 gives 288, and 288 * 0.035542 rounds to
 					// 10.24 V.
@@ -230,8 +230,8 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(1) 
-					i = Int32.Parse(d[0].ToString().Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
-					int p = (c >> 2) & 0x03;
+					i = Int32.Parse(record[0].ToString().Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
+					int p = (voltageHighBits >> 2) & 0x03;
 					switch (p)
 					{
 						case 1: i += 0x200; break;
@@ -244,8 +244,8 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(2) 
-					i = Int32.Parse(d[0].ToString().Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
-					int p = (c >> 4) & 0x03;
+					i = Int32.Parse(record[0].ToString().Substring(9, 2), System.Globalization.NumberStyles.HexNumber);
+					int p = (voltageHighBits >> 4) & 0x03;
 					switch (p)
 					{
 						case 1: i += 0x200; break;
@@ -258,8 +258,8 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(3) 
-					i = Int32.Parse(d[0].ToString().Substring(12, 2), System.Globalization.NumberStyles.HexNumber);
-					int p = (c >> 6) & 0x03;
+					i = Int32.Parse(record[0].ToString().Substring(12, 2), System.Globalization.NumberStyles.HexNumber);
+					int p = (voltageHighBits >> 6) & 0x03;
 					switch (p)
 					{
 						case 1: i += 0x200; break;
@@ -272,15 +272,15 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(4) 
-					// e holds the upper-bit pairs for the field coil current. Only bits 2-3 are
-					// used here.
-					b = Byte.Parse(d[0].ToString().Substring(15, 2), System.Globalization.NumberStyles.HexNumber); e = b;
+					// currentHighBits holds the upper-bit pairs for the field coil current. Only bits 2-3
+					// are used here.
+					b = Byte.Parse(record[0].ToString().Substring(15, 2), System.Globalization.NumberStyles.HexNumber); currentHighBits = b;
 				}
 				catch { }
 				try
 				{// Data(4) 
-					i = Int32.Parse(d[0].ToString().Substring(18, 2), System.Globalization.NumberStyles.HexNumber);
-					int p = (e >> 2) & 0x03;
+					i = Int32.Parse(record[0].ToString().Substring(18, 2), System.Globalization.NumberStyles.HexNumber);
+					int p = (currentHighBits >> 2) & 0x03;
 					switch (p)
 					{
 						case 1: i += 0x200; break;
@@ -293,20 +293,20 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(5) 
-					i = Int32.Parse(d[0].ToString().Substring(21, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(21, 2), System.Globalization.NumberStyles.HexNumber);
 					v = i * 100;
 					dr["Alt_Speed"] = v;
 				}
 				catch { }
 				try
 				{// Data(6) 
-					b = 0; b = Byte.Parse(d[0].ToString().Substring(24, 2), System.Globalization.NumberStyles.HexNumber);
+					b = 0; b = Byte.Parse(record[0].ToString().Substring(24, 2), System.Globalization.NumberStyles.HexNumber);
 					dr["Output"] = b;
 				}
 				catch { }
 				try
 				{// Data(7) 
-					b = 0; b = Byte.Parse(d[0].ToString().Substring(27, 2), System.Globalization.NumberStyles.HexNumber);
+					b = 0; b = Byte.Parse(record[0].ToString().Substring(27, 2), System.Globalization.NumberStyles.HexNumber);
 					// Scales the byte to a percentage. 128 gives 50.
 					v = ((double)b / 256) * 100;
 					dr["Output_Limit"] = Math.Round(v, 0); // OK
@@ -314,7 +314,7 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(8) 
-					i = Int32.Parse(d[0].ToString().Substring(30, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(30, 2), System.Globalization.NumberStyles.HexNumber);
 					// 0xFF is treated as no reading, so the temperature columns stay empty.
 					// Otherwise the offset is 40, so 0x41 (65) gives 25 C and 77 F.
 					if (i < 0xFF)
@@ -326,7 +326,7 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(9) 
-					i = Int32.Parse(d[0].ToString().Substring(33, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(33, 2), System.Globalization.NumberStyles.HexNumber);
 					if (i < 0xFF)
 					{
 						i -= 40; dr["Batt_Temp_C"] = i;
@@ -338,7 +338,7 @@ namespace TalraLix
 				{// Data(10) 
 					// Writes the Alt_Temp columns, with the same offset and no-reading value as
 					// Data(9).
-					i = Int32.Parse(d[0].ToString().Substring(36, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(36, 2), System.Globalization.NumberStyles.HexNumber);
 					if (i < 0xFF)
 					{
 						i -= 40; dr["Alt_Temp_C"] = i;
@@ -348,7 +348,7 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(11) 
-					b = byte.Parse(d[0].ToString().Substring(39, 2), System.Globalization.NumberStyles.HexNumber);
+					b = byte.Parse(record[0].ToString().Substring(39, 2), System.Globalization.NumberStyles.HexNumber);
 					if ((b & 0x01) != 0) { dr["Spin"] = 0x01; } else { dr["Spin"] = 0x00; }
 					if (((b >> 1) & 0x01) != 0) { dr["Soft_Start"] = 0x01; } else { dr["Soft_Start"] = 0x00; }
 					if (((b >> 2) & 0x01) != 0) { dr["OVCO_Latch"] = 0x01; } else { dr["OVCO_Latch"] = 0x00; }
@@ -361,13 +361,13 @@ namespace TalraLix
 				catch { }
 				try
 				{// Data(12) 
-					b = byte.Parse(d[0].ToString().Substring(42, 2), System.Globalization.NumberStyles.HexNumber);
+					b = byte.Parse(record[0].ToString().Substring(42, 2), System.Globalization.NumberStyles.HexNumber);
 					if (((b >> 4) & 0x01) != 0) { dr["Set_Point_Request_Timeout"] = 0x01; } else { dr["Set_Point_Request_Timeout"] = 0x00; }
 				}
 				catch { }
 				try
 				{// Data(13) 
-					b = byte.Parse(d[0].ToString().Substring(45, 2), System.Globalization.NumberStyles.HexNumber);
+					b = byte.Parse(record[0].ToString().Substring(45, 2), System.Globalization.NumberStyles.HexNumber);
 					if (((b >> 1) & 0x01) != 0) { dr["Parallel_Operation_Not_Working"] = 0x01; } else { dr["Parallel_Operation_Not_Working"] = 0x00; }
 					if (((b >> 7) & 0x01) != 0) { dr["Surge_Protection_Not_Working"] = 0x01; } else { dr["Surge_Protection_Not_Working"] = 0x00; }
 				}
@@ -376,35 +376,35 @@ namespace TalraLix
 				{// Data(14)
 					// The two-byte value is little-endian. The second byte is put first, so "E8
 					// 03" reads as 0x03E8 = 1000, which gives 1.00.
-					i = Int32.Parse(d[0].ToString().Substring(51, 2) + d[0].ToString().Substring(48, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(51, 2) + record[0].ToString().Substring(48, 2), System.Globalization.NumberStyles.HexNumber);
 					v = (double)Math.Round((Decimal)i / 1000, 2);
 					dr["Field_Coil_Resistance"] = v;
 				}
 				catch { }
 				try
 				{// Data(15) 
-					i = Int32.Parse(d[0].ToString().Substring(57, 2) + d[0].ToString().Substring(54, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(57, 2) + record[0].ToString().Substring(54, 2), System.Globalization.NumberStyles.HexNumber);
 					dr["Fly_Back_Counter"] = i;
 				}
 				catch { }
 				try
 				{// Data(16) 
-					i = Int32.Parse(d[0].ToString().Substring(63, 2) + d[0].ToString().Substring(60, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(63, 2) + record[0].ToString().Substring(60, 2), System.Globalization.NumberStyles.HexNumber);
 					dr["Ripple_Counter"] = i;
 				}
 				catch { }
 				try
 				{// Data(17) 
-					i = Int32.Parse(d[0].ToString().Substring(69, 2) + d[0].ToString().Substring(66, 2), System.Globalization.NumberStyles.HexNumber);
+					i = Int32.Parse(record[0].ToString().Substring(69, 2) + record[0].ToString().Substring(66, 2), System.Globalization.NumberStyles.HexNumber);
 					dr["Batteryless_Mode_Counter"] = i;
 				}
 				catch { }
-				L.Rows.Add(dr);
+				translated.Rows.Add(dr);
 			}
 			// Columns that no row filled are dropped, so callers must not assume that every
 			// UniversalDataStructure column exists.
-			ClassDataFile.removeColumnsWithNoData(L);
-			return L;
+			ClassDataFile.removeColumnsWithNoData(translated);
+			return translated;
 		}
 
 		/// <summary>
