@@ -36,7 +36,7 @@ namespace TalraLix
         /// The bounds check guards against -1 when nothing is selected and against
         /// a list that has shrunk.
         /// </summary>
-        private void comboBox1_Click(object sender, EventArgs e)
+        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             ComboBox thisBox = sender as ComboBox;
             if (   (0 <= thisBox.SelectedIndex)
@@ -65,7 +65,7 @@ namespace TalraLix
         private void InitializeComponent()
         {
             this.SuspendLayout();
-            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_Click);
+            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.ClientSize = new System.Drawing.Size(422, 315);
             this.Name = "Form3";
