@@ -44,6 +44,23 @@ namespace TalraLix.Tests
 
 
 
+        /// <summary>
+        /// Clicks a Data screen button and returns the chart it opens.
+        /// </summary>
+        static ChartRecorder ChartFrom(Data data, string handler)
+        {
+            TestSupport.OnUi(() => TestSupport.Click(data, handler));
+            return TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+        }
+
+        /// <summary>
+        /// The chart's alternator voltages, rounded to tenths, in row order.
+        /// </summary>
+        static float[] AlternatorVoltages(DataTable table)
+        {
+            return table.Rows.Cast<DataRow>().Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray();
+        }
+
         [Fact]
         public void TheListNamesTheLogAndItsSummaryTellsDeviceAndCounts()
         {
@@ -82,10 +99,9 @@ namespace TalraLix.Tests
             using (new TestSupport.DialogAnswerer())
             {
                 Data data = TestSupport.OpenData(name);
-                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
-                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                ChartRecorder chart = ChartFrom(data, "buttonGraphSession_Click");
                 DataTable table = chart.myChartData;
-                Assert.Equal(new[] { 28.4f, 28.8f }, table.Rows.Cast<DataRow>().Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray());
+                Assert.Equal(new[] { 28.4f, 28.8f }, AlternatorVoltages(table));
                 TestSupport.OnUi(() => { chart.Close(); data.Close(); });
             }
         }
@@ -164,16 +180,14 @@ namespace TalraLix.Tests
             {
                 Data data = TestSupport.OpenData(c2002);
 
-                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
-                ChartRecorder session = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                ChartRecorder session = ChartFrom(data, "buttonGraphSession_Click");
                 DataRow interfaceRow = session.myChartData.Rows.Cast<DataRow>().Single(r => r["Alternator_Voltage_28"] != DBNull.Value);
                 Assert.Equal(28.4m, interfaceRow["Alternator_Voltage_28"]);
                 Assert.Equal(26.0m, interfaceRow["Battery_Voltage_28"]);
                 Assert.Equal(1.0, interfaceRow["msgMinutes"]);
                 TestSupport.OnUi(() => session.Close());
 
-                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphInternal_Click"));
-                ChartRecorder internalLog = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                ChartRecorder internalLog = ChartFrom(data, "buttonGraphInternal_Click");
                 Assert.Equal(new object[] { 1u, 2u, 3u, 4u }, internalLog.myChartData.Rows.Cast<DataRow>().Select(r => r["DL_Number"]).ToArray());
                 TestSupport.OnUi(() => { internalLog.Close(); data.Close(); });
             }
@@ -234,8 +248,7 @@ namespace TalraLix.Tests
                 int temperature = Array.IndexOf(lines[0].Split(','), "Batt_Temp_C");
                 Assert.Equal(new[] { "=NA()", "25" }, lines.Skip(1).Select(l => l.Split(',')[temperature]));
 
-                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphInternal_Click"));
-                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                ChartRecorder chart = ChartFrom(data, "buttonGraphInternal_Click");
                 DataRow[] rows = chart.myChartData.Rows.Cast<DataRow>().ToArray();
                 Assert.Equal(new object[] { 60, 60 }, rows.Select(r => r["Alternator_Temperature_C"]));
                 Assert.Equal(new object[] { 50, 50 }, rows.Select(r => r["Battery_Temperature_C"]));
@@ -258,8 +271,7 @@ namespace TalraLix.Tests
             using (new TestSupport.DialogAnswerer())
             {
                 Data data = TestSupport.OpenData(a2387);
-                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
-                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
+                ChartRecorder chart = ChartFrom(data, "buttonGraphSession_Click");
                 DataRow flags = chart.myChartData.Rows.Cast<DataRow>().Single(r => r["Spin"] != DBNull.Value);
                 Assert.Equal(new object[] { true, true }, new[] { flags["OVCO_Latch"], flags["Warning"] });
                 TestSupport.OnUi(() => { chart.Close(); data.Close(); });
@@ -281,9 +293,8 @@ namespace TalraLix.Tests
             using (new TestSupport.DialogAnswerer())
             {
                 Data data = TestSupport.OpenData(n3299);
-                TestSupport.OnUi(() => TestSupport.Click(data, "buttonGraphSession_Click"));
-                ChartRecorder chart = TestSupport.OnUi(() => Application.OpenForms.OfType<ChartRecorder>().Single());
-                Assert.Equal(new[] { 28.4f, 28.8f }, chart.myChartData.Rows.Cast<DataRow>().Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray());
+                ChartRecorder chart = ChartFrom(data, "buttonGraphSession_Click");
+                Assert.Equal(new[] { 28.4f, 28.8f }, AlternatorVoltages(chart.myChartData));
                 TestSupport.OnUi(() => { chart.Close(); data.Close(); });
             }
         }
