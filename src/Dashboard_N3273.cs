@@ -610,9 +610,9 @@ namespace TalraLix
                 {
                     try
                     {
-                        // Source address 0x1A is taken as the leader and 0x2B as the follower;
+                        // The leader's and the follower's source addresses route each message;
                         // messages from any other source are read but neither counted nor logged.
-                        if (0x1A == msg.Src)
+                        if (regLeader.J1939sa == msg.Src)
                         {
                             regLeader.mRxTotalMsgs++;
                             regLeader.mLastMsg = msg;
@@ -628,7 +628,7 @@ namespace TalraLix
                                 datalogDownload(msg);
                             }
                         }
-                        else if (0x2B == msg.Src)
+                        else if (regFollower.J1939sa == msg.Src)
                         {
                             regFollower.mRxTotalMsgs++;
                             regFollower.mLastMsg = msg;
@@ -840,9 +840,7 @@ namespace TalraLix
                 mDatalogTimeout.Enabled(true);
 
                 TPCANMsg newMsg;
-                // The follower address is fixed at 0x2B here instead of taken from the regulator
-                // object.
-                mAdapter.sendFollowerDataLogRequest(out newMsg, 0x2B, 0xFA);
+                mAdapter.sendFollowerDataLogRequest(out newMsg, regFollower.J1939sa, 0xFA);
 
                 J1939Message newJ1939Msg = new J1939Message();
                 // The time stamp still comes from the leader's last message, which keeps both
@@ -1155,8 +1153,7 @@ namespace TalraLix
                 id = mSession.userInfo.mRegFollowerID;
             }
 
-            // The reset is sent to the leader at address 0x1A.
-            OvcoReset(0x1A, id); // Leader
+            OvcoReset(regLeader.J1939sa, id); // Leader
         }
 
         private void buttonOvcoReset2_Click(object sender, EventArgs e)
@@ -1172,8 +1169,7 @@ namespace TalraLix
                 id = mSession.userInfo.mRegFollowerID;
             }
 
-            // The reset is sent to the follower at address 0x2B.
-            OvcoReset(0x2B, id); // Follower
+            OvcoReset(regFollower.J1939sa, id); // Follower
         }
 
         // Leader

@@ -112,6 +112,26 @@ namespace TalraLix.Tests
         }
 
         [Fact]
+        public void APairAtOtherAddressesIsServedAtItsOwnAddresses()
+        {
+            const uint moved = 0x9A;
+            if (Devices.findDeviceName(moved) == "")
+                Devices.mTable.Rows.Add("N3273", moved, (byte)0x1B, (byte)0x2C, (byte)0x1E, (byte)0, (byte)0xFA);
+            TestSupport.Bus("18FED51B 20 1C FF FF FF FF FF FF");
+            using (new TestSupport.DialogAnswerer("moved"))
+            {
+                Dashboard_N3273 dashboard = TestSupport.OnUi(() => new Dashboard_N3273(moved));
+                TestSupport.OnUi(() => dashboard.Show());
+                Assert.True(TestSupport.WaitFor(() => TestSupport.Field<TextBox>(dashboard, "textBoxAlternatorSpeed").Text == "3600"));
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonOvcoReset2_Click"));
+                TestSupport.OnUi(() => TestSupport.Click(dashboard, "buttonDLR2_Click"));
+                Assert.Contains("18FFC8FA 2C 99 00 00 00 FF FF FF", TestSupport.SentFrames());
+                Assert.Contains(TestSupport.SentFrames(), f => f.StartsWith("18FFC9FA 2C "));
+                CloseAndWait(dashboard);
+            }
+        }
+
+        [Fact]
         public void OvcoResetAndOneRealTimeGraphAtATime()
         {
             TestSupport.Bus(Gauges);
