@@ -742,30 +742,30 @@ namespace TalraLix
                             // Only received (Rx) lines are decoded.
                             if (line.Contains(" Rx "))
                             {
-                                string[] items = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-
-                                J1939Message j1939_msg = new J1939Message();
-                                items[0] = items[0].TrimEnd(')');
-                                j1939_msg.number = UInt32.Parse(items[0]);
-                                // Fractional milliseconds are cut off before parsing. "1234.5"
-                                // becomes 1234.
-                                int i = items[1].IndexOf('.');
-                                if (-1 != i)
-                                {
-                                    items[1] = items[1].Substring(0, i);
-                                }
-                                j1939_msg.timeStamp = UInt32.Parse(items[1]);
-                                j1939_msg.ID = UInt32.Parse(items[4], System.Globalization.NumberStyles.HexNumber);
-                                j1939_msg.dataLength = Int16.Parse(items[6]);
-                                for (int i2 = 0; i2 < j1939_msg.dataLength; i2++)
-                                {
-                                    j1939_msg.DATA[i2] = System.Convert.ToByte(items[7 + i2], 16);
-                                }
-
                                 try
                                 {
+                                    string[] items = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+
+                                    J1939Message j1939_msg = new J1939Message();
+                                    items[0] = items[0].TrimEnd(')');
+                                    j1939_msg.number = UInt32.Parse(items[0]);
+                                    // Fractional milliseconds are cut off before parsing. "1234.5"
+                                    // becomes 1234.
+                                    int i = items[1].IndexOf('.');
+                                    if (-1 != i)
+                                    {
+                                        items[1] = items[1].Substring(0, i);
+                                    }
+                                    j1939_msg.timeStamp = UInt32.Parse(items[1]);
+                                    j1939_msg.ID = UInt32.Parse(items[4], System.Globalization.NumberStyles.HexNumber);
+                                    j1939_msg.dataLength = Int16.Parse(items[6]);
+                                    for (int i2 = 0; i2 < j1939_msg.dataLength; i2++)
+                                    {
+                                        j1939_msg.DATA[i2] = System.Convert.ToByte(items[7 + i2], 16);
+                                    }
                                     // Only frames whose source address equals DeviceAddress (26)
-                                    // are decoded. A decoder exception drops only that frame.
+                                    // are decoded. A malformed line or a decoder exception drops only
+                                    // that frame.
                                     if (j1939_msg.Src == DeviceAddress)
                                     {
                                         TranslateMessage(j1939_msg, myDT);

@@ -157,8 +157,8 @@ namespace TalraLix
                                     ushort dlLen = ushort.Parse(DL[5]);
                                     string e = string.Empty;
                                     // dlLen comes from the line itself. A length that runs past
-                                    // the tokens throws, and the catch below ends parsing and
-                                    // returns only the rows paired so far.
+                                    // the tokens throws, and the catch below ends reading; only
+                                    // the rows read before it are paired.
                                     for (int i = 6; i < (dlLen + 6); i++)
                                     {
                                         e += DL[i] + " ";
@@ -209,8 +209,12 @@ namespace TalraLix
                         }
                     }
                 }
-
-
+            }
+            catch
+            {
+            }
+            try
+            {
                 // parse out multipackets
                 string holder = string.Empty;
                 foreach (DataRow d in internalData.Rows)

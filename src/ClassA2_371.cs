@@ -139,7 +139,12 @@ namespace TalraLix
                         }
                     }
                 }
-
+            }
+            catch
+            {
+            }
+            try
+            {
                 string timeStampValues2 = string.Empty;
 
 

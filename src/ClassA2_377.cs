@@ -75,8 +75,11 @@ namespace TalraLix
 				{"Flags3", typeof(byte)},
 				{"Flags_Leader", typeof(byte)},
 				{"Flags_Follower", typeof(byte)},
+				{"Field_Coil_Failure", typeof(bool)},
+				{"Follower_Comm_Timeout", typeof(bool)},
 				{"Hour_Meter", typeof(ushort)},
 				{"IGN_Voltage", typeof(double)},
+				{"Leader", typeof(bool)},
 				{"Leader_Follower", typeof(bool)},
 				{"Leader_Timeout", typeof(bool)},
 				{"LED_Status", typeof(byte)},
@@ -86,10 +89,12 @@ namespace TalraLix
 				{"Output_Limit", typeof(byte)},
 				{"OVCO_Counter", typeof(byte)},
 				{"OVCO_Latch", typeof(bool)},
+				{"OVCO_Leader", typeof(bool)},
 				{"Ramp", typeof(bool)},
 				{"Reg_Temp_C", typeof(double)},
 				{"Reg_Temp_F", typeof(double)},
 				{"Set_Point", typeof(double)},
+				{"Soft_Start", typeof(bool)},
 				{"Soft_Ver", typeof(byte)},
 				{"Warning", typeof(bool)}
 			}};
@@ -179,6 +184,12 @@ namespace TalraLix
 					}
 					}
 				}
+			}
+			catch
+			{
+			}
+			try
+			{
 				var _line = string.Empty;
 				byte _byte = 1;
 				// Every four raw rows become one record, so the payload byte at index n of a
@@ -757,23 +768,22 @@ namespace TalraLix
 				{
 					while ((strLine = sr.ReadLine()) != null)
 					{
-						// Only received lines, without ';', are parsed; a bad line throws to
-						// the outer catch, which ends reading and returns the rows added so far.
+						// Only received lines, without ';', are parsed; a bad line is skipped.
 						if (!strLine.Contains(";") && strLine.Contains(" Rx "))
 						{ // CENTINEL Log file
-							// An empty separator array makes Split break on any whitespace.
-							string[] strSplitLine = strLine.Split(new char[] { }, StringSplitOptions.RemoveEmptyEntries);
-							var newMessage = new J1939Message();
-							newMessage.number = uint.Parse(strSplitLine[0].Replace(")", ""));
-							newMessage.Milliseconds = uint.Parse(strSplitLine[1]);
-							newMessage.ID = Convert.ToUInt32(strSplitLine[4], 16);
-							newMessage.dataLength = byte.Parse(strSplitLine[6]);
-							// Reads dataLength payload bytes starting at column 7; the count is
-							// taken from the line itself.
-							for (int i = 0, loopTo = newMessage.dataLength - 1; i <= loopTo; i++)
-								newMessage.DATA[i] = byte.Parse(strSplitLine[7 + i], System.Globalization.NumberStyles.HexNumber);
 							try
 							{
+								// An empty separator array makes Split break on any whitespace.
+								string[] strSplitLine = strLine.Split(new char[] { }, StringSplitOptions.RemoveEmptyEntries);
+								var newMessage = new J1939Message();
+								newMessage.number = uint.Parse(strSplitLine[0].Replace(")", ""));
+								newMessage.Milliseconds = uint.Parse(strSplitLine[1]);
+								newMessage.ID = Convert.ToUInt32(strSplitLine[4], 16);
+								newMessage.dataLength = byte.Parse(strSplitLine[6]);
+								// Reads dataLength payload bytes starting at column 7; the count is
+								// taken from the line itself.
+								for (int i = 0, loopTo = newMessage.dataLength - 1; i <= loopTo; i++)
+									newMessage.DATA[i] = byte.Parse(strSplitLine[7 + i], System.Globalization.NumberStyles.HexNumber);
 								// Only frames from source address 0x1a, the DeviceAddress value,
 								// are translated.
 								if (newMessage.Src == (byte)0x1a)

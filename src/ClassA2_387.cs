@@ -701,24 +701,22 @@ namespace TalraLix
                             // Only looking for Rx messages.
                             if (line.Contains(" Rx "))
                             {
-                                // Fields are number with ")", milliseconds, ID in hex at index 4,
-                                // length at index 6, then data bytes.
-                                string[] line_parts = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                                J1939Message newMsg = new J1939Message();
-                                // These parses sit outside the inner try block. A malformed Rx
-                                // line ends reading for the whole file, and only the rows added so
-                                // far are returned.
-                                newMsg.number = uint.Parse(line_parts[0].ToString().Replace(")", ""));
-                                newMsg.Milliseconds = uint.Parse(line_parts[1].ToString());
-                                newMsg.ID = System.Convert.ToUInt32(line_parts[4], 16);
-                                newMsg.dataLength = byte.Parse(line_parts[6].ToString());
-                                for (int i = 0; i < newMsg.dataLength; i++)
-                                {
-                                    newMsg.DATA[i] = byte.Parse(line_parts[7 + i].ToString(), System.Globalization.NumberStyles.HexNumber);
-                                }
-                                // Transmit data from Alterator
+                                // A malformed Rx line is skipped.
                                 try
                                 {
+                                    // Fields are number with ")", milliseconds, ID in hex at index 4,
+                                    // length at index 6, then data bytes.
+                                    string[] line_parts = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                                    J1939Message newMsg = new J1939Message();
+                                    newMsg.number = uint.Parse(line_parts[0].ToString().Replace(")", ""));
+                                    newMsg.Milliseconds = uint.Parse(line_parts[1].ToString());
+                                    newMsg.ID = System.Convert.ToUInt32(line_parts[4], 16);
+                                    newMsg.dataLength = byte.Parse(line_parts[6].ToString());
+                                    for (int i = 0; i < newMsg.dataLength; i++)
+                                    {
+                                        newMsg.DATA[i] = byte.Parse(line_parts[7 + i].ToString(), System.Globalization.NumberStyles.HexNumber);
+                                    }
+                                    // Transmit data from Alterator
                                     // Only messages whose source equals DeviceAddress (0x1A) are
                                     // translated.
                                     if (newMsg.Src == 0x1A)

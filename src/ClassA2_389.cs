@@ -501,26 +501,26 @@ namespace TalraLix
 						{
 							if (s.Contains(" Rx "))
 							{
-								// An empty separator array makes Split break on whitespace.
-								string[] substrings = s.Split(new char[] { }, StringSplitOptions.RemoveEmptyEntries);
-								J1939Message myJ1939Message = new J1939Message();
-								substrings[0] = substrings[0].TrimEnd(')');
-								myJ1939Message.number = Convert.ToUInt32(substrings[0]);
-								int indexFoundPeriod = substrings[1].IndexOf('.');
-								// The fractional part of the timestamp is dropped, so it parses as
-								// a whole uint.
-								if (-1 != indexFoundPeriod) { substrings[1] = substrings[1].Substring(0, indexFoundPeriod); }
-								myJ1939Message.timeStamp = Convert.ToUInt32(substrings[1]);
-								myJ1939Message.ID = Convert.ToUInt32(substrings[4], 16);
-								myJ1939Message.dataLength = Convert.ToInt16(substrings[6]);
-								for (int i = 0; i < myJ1939Message.dataLength; i++)
-								{
-									myJ1939Message.DATA[i] = Convert.ToByte(substrings[7 + i], 16);
-								}
-								// A failing translation of one frame is ignored, and reading
-								// continues with the next line.
+								// A malformed line or a failing translation of one frame is ignored,
+								// and reading continues with the next line.
 								try
 								{
+									// An empty separator array makes Split break on whitespace.
+									string[] substrings = s.Split(new char[] { }, StringSplitOptions.RemoveEmptyEntries);
+									J1939Message myJ1939Message = new J1939Message();
+									substrings[0] = substrings[0].TrimEnd(')');
+									myJ1939Message.number = Convert.ToUInt32(substrings[0]);
+									int indexFoundPeriod = substrings[1].IndexOf('.');
+									// The fractional part of the timestamp is dropped, so it parses as
+									// a whole uint.
+									if (-1 != indexFoundPeriod) { substrings[1] = substrings[1].Substring(0, indexFoundPeriod); }
+									myJ1939Message.timeStamp = Convert.ToUInt32(substrings[1]);
+									myJ1939Message.ID = Convert.ToUInt32(substrings[4], 16);
+									myJ1939Message.dataLength = Convert.ToInt16(substrings[6]);
+									for (int i = 0; i < myJ1939Message.dataLength; i++)
+									{
+										myJ1939Message.DATA[i] = Convert.ToByte(substrings[7 + i], 16);
+									}
 									if (myJ1939Message.Src == DeviceAddress) { TranslateMessage(myJ1939Message, _DT); }
 								}
 								catch

@@ -102,12 +102,12 @@ namespace TalraLix
 
             DataTable DataLog = new DataTable();
             int n = 0;
+            String saveLineCache = String.Empty;
 
 
             try
             {
                 String sLine = String.Empty;
-                String saveLineCache = String.Empty;
 
                 using (StreamReader sr = new StreamReader(SessionDataLog))
                 {
@@ -136,7 +136,7 @@ namespace TalraLix
                                 {
                                     // The length token decides how many hex tokens are copied. A
                                     // length larger than the tokens present throws and ends the
-                                    // whole read.
+                                    // read; the rows read before it are still translated.
                                     ushort eightEntries = ushort.Parse(lines[6]);
                                     for (int i = 7; i < eightEntries + 7; i++)
                                     {
@@ -159,7 +159,12 @@ namespace TalraLix
                         }
                     }
                 }
-
+            }
+            catch
+            {
+            }
+            try
+            {
                 saveLineCache = string.Empty;
                 // Consecutive rows are joined in pairs into one row. With an odd number of rows,
                 // the last row is left in saveLineCache and never used.
@@ -397,9 +402,9 @@ namespace TalraLix
                     if (intValue < 255)
                     {
                         intValue -= 40;
-                        dr["Batt_Temp_C"] = intValue;
+                        dr["Alt_Temp_C"] = intValue;
                         double dbDegF = (intValue * 1.8) + 32;
-                        dr["Batt_Temp_F"] = dbDegF;
+                        dr["Alt_Temp_F"] = dbDegF;
                     }
                 }
                 catch { }
@@ -407,8 +412,6 @@ namespace TalraLix
                 // Unknown Temperature
                 try
                 {
-                    // Writes the same Batt_Temp columns as byte 9. When both bytes are valid, this
-                    // value is the one kept.
                     intValue = int.Parse((dataRow[0].ToString().Substring(30, 2)), System.Globalization.NumberStyles.HexNumber);
                     if (intValue < 255)
                     {
@@ -556,36 +559,34 @@ namespace TalraLix
                         // must have the numbered token layout parsed below.
                         if (!line.Contains(";") && line.Contains(" Rx "))
                         {
-                            string[] lines = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-
-                            J1939Message newMsg = new J1939Message();
-
-                            // Token 0 is the message number with a trailing ')'.
-                            lines[0] = lines[0].TrimEnd(')');
-                            newMsg.number = Convert.ToUInt32(lines[0]);
-
-                            int Indexof = lines[1].IndexOf('.');
-                            if (-1 != Indexof)
-                            {
-                                // Only the whole part of the timestamp is kept. Example: 1234.567
-                                // becomes 1234.
-                                lines[1] = lines[1].Substring(0, Indexof); //jet rid of units terminator
-                            }
-                            newMsg.timeStamp = Convert.ToUInt32(lines[1]);
-
-                            // Token 2 is the identifier in hex, token 6 the data length, and the
-                            // data bytes start at token 7.
-                            newMsg.ID = Convert.ToUInt32(lines[4], 16);
-                            newMsg.dataLength = Convert.ToInt16(lines[6]);
-                            for (int i = 0; i < newMsg.dataLength; i++)
-                            {
-                                newMsg.DATA[i] = Convert.ToByte(lines[7 + i], 16);
-                            }
-
-                            // A malformed line is caught by the outer catch, which ends the read
-                            // and returns the rows translated so far.
+                            // A malformed line is skipped, and reading goes on with the next one.
                             try
                             {
+                                string[] lines = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+
+                                J1939Message newMsg = new J1939Message();
+
+                                // Token 0 is the message number with a trailing ')'.
+                                lines[0] = lines[0].TrimEnd(')');
+                                newMsg.number = Convert.ToUInt32(lines[0]);
+
+                                int Indexof = lines[1].IndexOf('.');
+                                if (-1 != Indexof)
+                                {
+                                    // Only the whole part of the timestamp is kept. Example: 1234.567
+                                    // becomes 1234.
+                                    lines[1] = lines[1].Substring(0, Indexof); //jet rid of units terminator
+                                }
+                                newMsg.timeStamp = Convert.ToUInt32(lines[1]);
+
+                                // Token 2 is the identifier in hex, token 6 the data length, and the
+                                // data bytes start at token 7.
+                                newMsg.ID = Convert.ToUInt32(lines[4], 16);
+                                newMsg.dataLength = Convert.ToInt16(lines[6]);
+                                for (int i = 0; i < newMsg.dataLength; i++)
+                                {
+                                    newMsg.DATA[i] = Convert.ToByte(lines[7 + i], 16);
+                                }
                                 // Only frames sent from this device's address are translated.
                                 if (newMsg.Src == this.DeviceAddress)
                                 {

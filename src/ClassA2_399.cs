@@ -775,33 +775,30 @@ namespace TalraLix
                             // Only received (Rx) lines are decoded.
                             if (myLine.Contains(" Rx "))
                             {
-                                String[] words = myLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                                J1939Message newMsg = new J1939Message();
-                                // The message number is written like "12)", so the closing
-                                // parenthesis is removed before parsing.
-                                words[0] = words[0].TrimEnd(new[] { ')' });
-                                newMsg.number = Convert.ToUInt32(words[0]);
-                                Int32 iDot = words[1].IndexOf('.');
-                                if (-1 != iDot)
-                                {
-                                    // Keeps only the integer part of the time stamp, so "1234.5"
-                                    // becomes 1234.
-                                    words[1] = words[1].Substring(0, iDot);
-                                }
-                                newMsg.timeStamp = Convert.ToUInt32(words[1]);
-                                newMsg.ID = Convert.ToUInt32(words[4], 16);
-                                newMsg.dataLength = Convert.ToInt16(words[6]);
-                                // A malformed line throws here and stops reading the rest of the
-                                // file through the outer catch. The rows read so far are kept.
-                                for (Int32 i = 0; i < newMsg.dataLength; i++)
-                                {
-                                    newMsg.DATA[i] = Convert.ToByte(words[7 + i], 16);
-                                }
-
-                                // A failure while translating one message is swallowed, so only
-                                // that message is lost.
+                                // A malformed line or a failure while translating one message is
+                                // swallowed, so only that message is lost.
                                 try
                                 {
+                                    String[] words = myLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                                    J1939Message newMsg = new J1939Message();
+                                    // The message number is written like "12)", so the closing
+                                    // parenthesis is removed before parsing.
+                                    words[0] = words[0].TrimEnd(new[] { ')' });
+                                    newMsg.number = Convert.ToUInt32(words[0]);
+                                    Int32 iDot = words[1].IndexOf('.');
+                                    if (-1 != iDot)
+                                    {
+                                        // Keeps only the integer part of the time stamp, so "1234.5"
+                                        // becomes 1234.
+                                        words[1] = words[1].Substring(0, iDot);
+                                    }
+                                    newMsg.timeStamp = Convert.ToUInt32(words[1]);
+                                    newMsg.ID = Convert.ToUInt32(words[4], 16);
+                                    newMsg.dataLength = Convert.ToInt16(words[6]);
+                                    for (Int32 i = 0; i < newMsg.dataLength; i++)
+                                    {
+                                        newMsg.DATA[i] = Convert.ToByte(words[7 + i], 16);
+                                    }
                                     if (newMsg.Src == DeviceAddress)
                                     {
                                         TranslateMessage(newMsg, myDT);

@@ -76,7 +76,7 @@ namespace TalraLix
                     { "HSmin_Voltage_Flag", typeof(byte) },
                     { "HSmax_Voltage_Flag", typeof(byte) },
                     { "PWM_DC", typeof(decimal) },
-                    { "Device_ID", typeof(byte) },
+                    { "Device_ID", typeof(uint) },
                     { "Hardware_Revision", typeof(byte) },
                     { "BL_Software_Version", typeof(byte) },
                     { "Software_Version", typeof(byte) }
@@ -391,27 +391,26 @@ namespace TalraLix
                         if (!sLine.Contains(";")) // filter comments
                         {
                             // Only received (Rx) lines are decoded. Each must have at
-                            // least 15 tokens, or parsing throws and the outer catch ends the
-                            // read.
+                            // least 15 tokens, or parsing throws and the line is skipped.
                             if (sLine.Contains(" Rx "))
                             {
-                                // Pass in single string line
-                                string[] dataTokens = sLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-
-                                uint msgCount = UInt32.Parse(dataTokens[0].ToString().TrimEnd(')'));
-                                uint msgMilliseconds = UInt32.Parse(dataTokens[1].ToString());
-                                // Token 4 is the frame identifier in hex; the PGN is its bits 8 to 23.
-                                uint msgPGN = (Convert.ToUInt32(dataTokens[4], 16) >> 8) & 0xFFFF;
-                                // The source address is the last two hex characters of the
-                                // identifier; for example, 18FFD41E gives "1E".
-                                string SA = dataTokens[4].ToString().Substring(6, 2);
-                                // The eight data bytes are rejoined with single spaces, so byte n
-                                // starts at character offset 3n. The trans methods rely on this.
-                                string msgData = dataTokens[7].ToString() + " " + dataTokens[8].ToString() + " " + dataTokens[9].ToString() + " " + dataTokens[10].ToString() + " " + dataTokens[11].ToString() + " " + dataTokens[12].ToString() + " " + dataTokens[13].ToString() + " " + dataTokens[14].ToString();
-
-                                // 0x1E
                                 try
                                 {
+                                    // Pass in single string line
+                                    string[] dataTokens = sLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+
+                                    uint msgCount = UInt32.Parse(dataTokens[0].ToString().TrimEnd(')'));
+                                    uint msgMilliseconds = UInt32.Parse(dataTokens[1].ToString());
+                                    // Token 4 is the frame identifier in hex; the PGN is its bits 8 to 23.
+                                    uint msgPGN = (Convert.ToUInt32(dataTokens[4], 16) >> 8) & 0xFFFF;
+                                    // The source address is the last two hex characters of the
+                                    // identifier; for example, 18FFD41E gives "1E".
+                                    string SA = dataTokens[4].ToString().Substring(6, 2);
+                                    // The eight data bytes are rejoined with single spaces, so byte n
+                                    // starts at character offset 3n. The trans methods rely on this.
+                                    string msgData = dataTokens[7].ToString() + " " + dataTokens[8].ToString() + " " + dataTokens[9].ToString() + " " + dataTokens[10].ToString() + " " + dataTokens[11].ToString() + " " + dataTokens[12].ToString() + " " + dataTokens[13].ToString() + " " + dataTokens[14].ToString();
+
+                                    // 0x1E
                                     // Only frames from source address 1E are translated; frames
                                     // from other addresses are read and dropped.
                                     if (SA == "1E")

@@ -128,29 +128,27 @@ namespace TalraLix
                         {
                             if (lineData.Contains(" Rx "))
                             {
-                                string[] row = lineData.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                                J1939Message myJ1939 = new J1939Message();
-
-                                myJ1939.number = Convert.ToUInt32(row[0].TrimEnd(')'));
-
-                                int timestamp = row[1].IndexOf('.');
-                                if (-1 != timestamp)
-                                    row[1] = row[1].Substring(0, timestamp);
-                                myJ1939.timeStamp = Convert.ToUInt32(row[1]);
-
-                                myJ1939.ID = Convert.ToUInt32(row[4], 16);
-                                myJ1939.dataLength = Convert.ToByte(row[6], 16);
-
-                                // DATA must be large enough for the length field. A malformed line
-                                // throws, and the outer catch ends the read, returning the rows
-                                // parsed so far.
-                                for (int j = 0; j < myJ1939.dataLength; j++)
-                                {
-                                    myJ1939.DATA[j] = Convert.ToByte(row[7 + j], 16);
-                                }
-
                                 try
                                 {
+                                    string[] row = lineData.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                                    J1939Message myJ1939 = new J1939Message();
+
+                                    myJ1939.number = Convert.ToUInt32(row[0].TrimEnd(')'));
+
+                                    int timestamp = row[1].IndexOf('.');
+                                    if (-1 != timestamp)
+                                        row[1] = row[1].Substring(0, timestamp);
+                                    myJ1939.timeStamp = Convert.ToUInt32(row[1]);
+
+                                    myJ1939.ID = Convert.ToUInt32(row[4], 16);
+                                    myJ1939.dataLength = Convert.ToByte(row[6], 16);
+
+                                    // DATA must be large enough for the length field. A malformed line
+                                    // throws, and only that line is skipped.
+                                    for (int j = 0; j < myJ1939.dataLength; j++)
+                                    {
+                                        myJ1939.DATA[j] = Convert.ToByte(row[7 + j], 16);
+                                    }
                                     // Only frames from 0x1E are translated. A failure in one frame
                                     // is swallowed so the read continues.
                                     if (myJ1939.Src == 0x1E)

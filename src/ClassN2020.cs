@@ -159,47 +159,47 @@ namespace TalraLix
                         // No guarantee this header was included in the original file, remove it if it shows (it's useless, no DATA elements)
                         if (!line.Contains(";") && line.Contains(" Rx "))
                         {
-                            // Splitting on an empty separator array splits on any whitespace, and
-                            // RemoveEmptyEntries collapses runs of spaces so field indexes stay
-                            // fixed.
-                            string[] values = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-
-                            J1939Message tmpMsg = new J1939Message();
-
-
-                            // Convert strings to int/uint values, specify hex or decimal, when appropriate
-                            // For a shown value of 00000074)  , convert to uint32_t 74 -- remove trailing parentheses, TryParse isn't watching?
-                            values[0] = values[0].TrimEnd(')');
-                            // The first field is the running message number; any trailing ')' is
-                            // trimmed first so Convert.ToUInt32 accepts it, e.g. "00000074)"
-                            // becomes 74.
-                            tmpMsg.number = System.Convert.ToUInt32(values[0]);
-
-                            //  Convert milliseconds string to seconds, reduce to whole numbers
-                            int PeriodPosition = values[1].IndexOf('.');
-                            // Only the whole part before the decimal point is kept, so "1234.567"
-                            // is stored as timestamp 1234.
-                            if (PeriodPosition != -1) { values[1] = values[1].Substring(0, PeriodPosition); }
-                            tmpMsg.timeStamp = System.Convert.ToUInt32(values[1]);
-
-                            // Already parsed in J1939parse, start with Source
-                            tmpMsg.ID = System.Convert.ToUInt32(values[4], 16);
-
-                            // Field 6 is the decimal data length; the data bytes start at field 7,
-                            // so a line with fewer fields than 7 plus that length throws and drops
-                            // the whole file read.
-                            tmpMsg.dataLength = System.Convert.ToInt16(values[6], 10);
-
-                            // Each data byte is hex, e.g. "FF" becomes 255.
-                            for (int j = 0; j < tmpMsg.dataLength; j++)
-                            {
-                                tmpMsg.DATA[j] = System.Convert.ToByte(values[7 + j], 16);
-                            }
-
-                            // Insert row for the DataTable
-                            // Only translate and store data from known device SIDs (ignore ProTracs)
                             try
                             {
+                                // Splitting on an empty separator array splits on any whitespace, and
+                                // RemoveEmptyEntries collapses runs of spaces so field indexes stay
+                                // fixed.
+                                string[] values = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+
+                                J1939Message tmpMsg = new J1939Message();
+
+
+                                // Convert strings to int/uint values, specify hex or decimal, when appropriate
+                                // For a shown value of 00000074)  , convert to uint32_t 74 -- remove trailing parentheses, TryParse isn't watching?
+                                values[0] = values[0].TrimEnd(')');
+                                // The first field is the running message number; any trailing ')' is
+                                // trimmed first so Convert.ToUInt32 accepts it, e.g. "00000074)"
+                                // becomes 74.
+                                tmpMsg.number = System.Convert.ToUInt32(values[0]);
+
+                                //  Convert milliseconds string to seconds, reduce to whole numbers
+                                int PeriodPosition = values[1].IndexOf('.');
+                                // Only the whole part before the decimal point is kept, so "1234.567"
+                                // is stored as timestamp 1234.
+                                if (PeriodPosition != -1) { values[1] = values[1].Substring(0, PeriodPosition); }
+                                tmpMsg.timeStamp = System.Convert.ToUInt32(values[1]);
+
+                                // Already parsed in J1939parse, start with Source
+                                tmpMsg.ID = System.Convert.ToUInt32(values[4], 16);
+
+                                // Field 6 is the decimal data length; the data bytes start at field 7,
+                                // so a line with fewer fields than 7 plus that length throws and is
+                                // skipped.
+                                tmpMsg.dataLength = System.Convert.ToInt16(values[6], 10);
+
+                                // Each data byte is hex, e.g. "FF" becomes 255.
+                                for (int j = 0; j < tmpMsg.dataLength; j++)
+                                {
+                                    tmpMsg.DATA[j] = System.Convert.ToByte(values[7 + j], 16);
+                                }
+
+                                // Insert row for the DataTable
+                                // Only translate and store data from known device SIDs (ignore ProTracs)
                                 // Only source address 30 (SourceID) is translated; a throw while
                                 // translating one message drops only that message.
                                 if (tmpMsg.Src == 30) { TranslateJ1939Message(tmpMsg, SessionLog); };

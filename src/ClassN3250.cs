@@ -57,7 +57,7 @@ namespace TalraLix
         {
             DataTable dtInfo = getDataStructure();
 
-            // Any failure to open or parse the file ends the read quietly. The rows decoded up to
+            // A failure to open or read the file ends the read quietly. The rows decoded up to
             // that point are still returned.
             try
             {
@@ -71,35 +71,33 @@ namespace TalraLix
                         // semicolon are taken to be header or comment lines and are skipped.
                         if ((!textLine.Contains(";")) && (textLine.Contains(" Rx ")))
                         {
-                            // Splitting on an empty separator array splits on any whitespace, and
-                            // RemoveEmptyEntries folds runs of spaces. The fixed positions below
-                            // rely on this: count, time, PGN at 3, source at 4, data bytes from 6
-                            // to 13.
-                            string[] strArray = textLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-
-                            UInt32 msgCount = UInt32.Parse(strArray[0].ToString());
-                            UInt32 msgTime = UInt32.Parse(strArray[1].ToString());
-                            // The PGN field is parsed as decimal, yet translateMessage compares it
-                            // to hex constants. So the trace must hold the PGN in decimal, e.g.
-                            // 65237 for 0xFED5.
-                            UInt32 msgPGN = UInt32.Parse(strArray[3].ToString());
-                            Byte msgSource = Byte.Parse(strArray[4].ToString());
-                            // Rebuilds the eight payload bytes as one string with single spaces,
-                            // so the decoders can find byte n at offset 3n. A line with fewer than
-                            // fourteen fields throws here and ends the whole read, because the
-                            // throw reaches the outer catch.
-                            string msgData = strArray[6].ToString() + " "
-                                + strArray[7].ToString() + " "
-                                + strArray[8].ToString() + " "
-                                + strArray[9].ToString() + " "
-                                + strArray[10].ToString() + " "
-                                + strArray[11].ToString() + " "
-                                + strArray[12].ToString() + " "
-                                + strArray[13].ToString();
-
-                            // A decode error drops only this message. The file keeps being read.
+                            // A parse or decode error drops only this message. The file keeps being read.
                             try
                             {
+                                // Splitting on an empty separator array splits on any whitespace, and
+                                // RemoveEmptyEntries folds runs of spaces. The fixed positions below
+                                // rely on this: count, time, PGN at 3, source at 4, data bytes from 6
+                                // to 13.
+                                string[] strArray = textLine.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+
+                                UInt32 msgCount = UInt32.Parse(strArray[0].ToString());
+                                UInt32 msgTime = UInt32.Parse(strArray[1].ToString());
+                                // The PGN field is parsed as decimal, yet translateMessage compares it
+                                // to hex constants. So the trace must hold the PGN in decimal, e.g.
+                                // 65237 for 0xFED5.
+                                UInt32 msgPGN = UInt32.Parse(strArray[3].ToString());
+                                Byte msgSource = Byte.Parse(strArray[4].ToString());
+                                // Rebuilds the eight payload bytes as one string with single spaces,
+                                // so the decoders can find byte n at offset 3n. A line with fewer than
+                                // fourteen fields throws here and is skipped.
+                                string msgData = strArray[6].ToString() + " "
+                                    + strArray[7].ToString() + " "
+                                    + strArray[8].ToString() + " "
+                                    + strArray[9].ToString() + " "
+                                    + strArray[10].ToString() + " "
+                                    + strArray[11].ToString() + " "
+                                    + strArray[12].ToString() + " "
+                                    + strArray[13].ToString();
                                 if (msgSource == mySourceID)
                                 {
                                     translateMessage(msgPGN, msgData, msgTime, msgCount, dtInfo);

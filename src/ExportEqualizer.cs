@@ -201,9 +201,9 @@ namespace TalraLix
 
                             // Received lines from other sources than 1E are passed over.
                             if (sPGN != "1E") { continue; }
-                            // Convert.ToUInt32 throws on a non-numeric data field. The catch below
-                            // then drops the whole table.
-                            Translate.translateMessage(Convert.ToUInt32(sData), myDF.Device1E_ID, sCanMsg, iRecNumber, lastTime, dt);
+                            // The PGN field is hex, e.g. FFD6. Convert.ToUInt32 throws on a non-hex
+                            // one, and the catch below then drops the whole table.
+                            Translate.translateMessage(Convert.ToUInt32(sData, 16), myDF.Device1E_ID, sCanMsg, iRecNumber, lastTime, dt);
 
                         }
                         else if (line.Contains(" Tx "))
@@ -276,7 +276,7 @@ namespace TalraLix
 
                     // Walks the byte stream in groups of ten positions (N2KCount 0 to 9). Position
                     // 2 has no case, so it writes no column.
-                    for (int i = 1; i < 130041; i++)
+                    for (int i = 1; i < lineCount; i++)
                     {
                         switch (N2KCount)
                         {

@@ -2517,8 +2517,7 @@ namespace TalraLix
         }
 
         /// <summary>
-        /// Offset-40 temperature in byte 7. Unlike the other temperature helpers, raw values of 40
-        /// or less (0 °C and below) are rejected here as well. The °F value comes from Util.CtoF.
+        /// Offset-40 temperature in byte 7. The °F value comes from Util.CtoF.
         /// </summary>
         private static void transBatteryTemperature(String msgData, UInt32 msgTime, UInt32 msgCount, Dictionary<Int32, String> translationTable, DataTable myChartData)
         {
@@ -2526,7 +2525,7 @@ namespace TalraLix
             {
                 Int32 myI32 = Int32.Parse(msgData.Substring(21, 2), System.Globalization.NumberStyles.HexNumber);
 
-                if (myI32 > Alternator_Current && myI32 <= 240) // default value for representing an error (invalid/not available)
+                if (myI32 > 0 && myI32 <= 240) // default value for representing an error (invalid/not available)
                 {
                     // Computed once, so the °C and °F rows share the same time value.
                     Single myTime = (Single)Math.Round((((float)msgTime) / 60000), 2);
@@ -2568,7 +2567,7 @@ namespace TalraLix
             {
                 Int32 myI32 = Int32.Parse(msgData.Substring(6, 2), System.Globalization.NumberStyles.HexNumber);
 
-                if (myI32 > Alternator_Current && myI32 <= 240)
+                if (myI32 > 0 && myI32 <= 240)
                 {
                     Single myTime = (Single)Math.Round((((float)msgTime) / 60000), 2);
                     myI32 -= Alternator_Current;

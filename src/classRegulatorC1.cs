@@ -99,8 +99,8 @@ namespace TalraLix
         }
 
         /// <summary>
-        /// Only received lines from SourceID are decoded. Any exception while reading ends parsing
-        /// silently and returns the rows gathered so far.
+        /// Only received lines from SourceID are decoded. A malformed line is skipped; an exception
+        /// while reading the file ends parsing silently and returns the rows gathered so far.
         /// </summary>
         public DataTable TranslateSessionSource(string fileName)
         {
@@ -118,44 +118,43 @@ namespace TalraLix
                         {
                             if (line.Contains(" Rx ")) // skip transmitted messages such as address claims and requests
                             {
-                                // load a message object with data line just read
-                                string[] strArray = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
-                                J1939Message myMsg = new J1939Message();
-
-                                // first element strip to next ")"
-                                strArray[0] = strArray[0].TrimEnd(')');
-                                // The first token is the message number, followed by ")".
-                                myMsg.number = (UInt32)Convert.ToUInt32(strArray[0]);
-
-                                // second element time stamp is sec.microSec; strip the decimal
-                                int aPeriod = strArray[1].IndexOf('.');
-                                // Only whole seconds are kept, so "12.345" becomes 12. This value
-                                // is later stored in the Milliseconds column.
-                                if (-1 != aPeriod)
-                                {
-                                    // stayed ony on the seconds part
-                                    strArray[1] = strArray[1].Substring(0, aPeriod);
-                                }
-
-                                myMsg.timeStamp = (UInt32)Convert.ToUInt32(strArray[1]);
-
-                                // fifth element hex ID
-                                myMsg.ID = (UInt32)Convert.ToUInt32(strArray[4], 16);
-
-                                // the seventh element has # of data bytes
-                                myMsg.dataLength = (Int16)(Convert.ToInt16(strArray[6]));
-
-                                // data bytes start with 8th element in the string aray
-                                for (int k = 0; k < myMsg.dataLength; k++)
-                                {
-                                    // A data length larger than the DATA buffer or the token count
-                                    // throws here, and the outer catch stops all parsing.
-                                    myMsg.DATA[k] = Convert.ToByte(strArray[7 + k], 16);
-                                }
-
                                 // make sure the address property is accessible; as with the peer, otherwise would throw error
                                 try
                                 {
+                                    // load a message object with data line just read
+                                    string[] strArray = line.Split(new char[0], StringSplitOptions.RemoveEmptyEntries);
+                                    J1939Message myMsg = new J1939Message();
+
+                                    // first element strip to next ")"
+                                    strArray[0] = strArray[0].TrimEnd(')');
+                                    // The first token is the message number, followed by ")".
+                                    myMsg.number = (UInt32)Convert.ToUInt32(strArray[0]);
+
+                                    // second element time stamp is sec.microSec; strip the decimal
+                                    int aPeriod = strArray[1].IndexOf('.');
+                                    // Only whole seconds are kept, so "12.345" becomes 12. This value
+                                    // is later stored in the Milliseconds column.
+                                    if (-1 != aPeriod)
+                                    {
+                                        // stayed ony on the seconds part
+                                        strArray[1] = strArray[1].Substring(0, aPeriod);
+                                    }
+
+                                    myMsg.timeStamp = (UInt32)Convert.ToUInt32(strArray[1]);
+
+                                    // fifth element hex ID
+                                    myMsg.ID = (UInt32)Convert.ToUInt32(strArray[4], 16);
+
+                                    // the seventh element has # of data bytes
+                                    myMsg.dataLength = (Int16)(Convert.ToInt16(strArray[6]));
+
+                                    // data bytes start with 8th element in the string aray
+                                    for (int k = 0; k < myMsg.dataLength; k++)
+                                    {
+                                        // A data length larger than the DATA buffer or the token count
+                                        // throws here, and the line is skipped.
+                                        myMsg.DATA[k] = Convert.ToByte(strArray[7 + k], 16);
+                                    }
                                     // Filtering by source keeps messages from other nodes on the
                                     // same bus out of this table.
                                     if (myMsg.Src == this.SourceID)

@@ -54,6 +54,22 @@ namespace TalraLix.Tests
         }
 
         /// <summary>
+        /// Writes a log, clicks a Data screen button with it chosen, and returns the rows of the
+        /// chart it opens.
+        /// </summary>
+        static DataRow[] ChartedRows(string log, IEnumerable<string> lines, string handler)
+        {
+            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, log + ".solmedex"), lines);
+            using (new TestSupport.DialogAnswerer())
+            {
+                Data data = TestSupport.OpenData(log);
+                ChartRecorder chart = ChartFrom(data, handler);
+                TestSupport.OnUi(() => { chart.Close(); data.Close(); });
+                return chart.myChartData.Rows.Cast<DataRow>().ToArray();
+            }
+        }
+
+        /// <summary>
         /// The chart's alternator voltages, rounded to tenths, in row order.
         /// </summary>
         static float[] AlternatorVoltages(DataTable table)
@@ -133,7 +149,11 @@ namespace TalraLix.Tests
             {
                 ";$FILEVERSION=1.3",
                 "     1)             0 81  Rx    18FFE01A -  8    3F 00 00 00 FF FF 10 FF ",
-                "     2)          1000 81  Rx    18FEF71A -  8    00 00 38 02 00 00 08 02 ",
+                // A cut line does not end the reading.
+                "     2)           500 81  Rx    18FEF71A -  8    00 00 ",
+                "     3)          1000 81  Rx    18FEF71A -  8    00 00 38 02 00 00 08 02 ",
+                // The long layout's flags in byte 6: spin, OVCO latched and warning.
+                "     4)          2000 81  Rx    18FFA31A -  8    30 02 00 00 FF 00 25 05 ",
             });
             using (TestSupport.DialogAnswerer answers = new TestSupport.DialogAnswerer())
             {
@@ -146,6 +166,8 @@ namespace TalraLix.Tests
             string[] row = lines.Skip(1).Select(l => l.Split(',')).Single(f => f[Array.IndexOf(header, "Alt_Volt_28")] != "=NA()");
             Assert.Equal("28.4", row[Array.IndexOf(header, "Alt_Volt_28")]);
             Assert.Equal("26", row[Array.IndexOf(header, "Batt_Volt_28")]);
+            string[] flags = lines.Skip(1).Select(l => l.Split(',')).Single(f => f[Array.IndexOf(header, "Warning")] != "=NA()");
+            Assert.Equal(new[] { "True", "True" }, new[] { flags[Array.IndexOf(header, "OVCO_Latch")], flags[Array.IndexOf(header, "Warning")] });
         }
 
         static string Frame(int number, int milliseconds, string type, string id, string data)
@@ -254,6 +276,49 @@ namespace TalraLix.Tests
                 Assert.Equal(new object[] { 50, 50 }, rows.Select(r => r["Battery_Temperature_C"]));
                 TestSupport.OnUi(() => { chart.Close(); data.Close(); });
             }
+        }
+
+        [Fact]
+        public void AnA2_377ChartsItsLogUpToACutLine()
+        {
+            DataRow[] rows = ChartedRows(name + "-a2377-internal", new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01A", "3F 00 00 00 FF FF 10 FF"),
+            }.Concat(Download("18FFCC1A", ClassA2_377.DataLogLiveSessionStart, Enumerable.Repeat("00", 64)))
+             .Concat(new[] { Frame(2000, 200000, "DL", "18FFCC1A", "00 00") }), "buttonGraphInternal_Click");
+            Assert.Equal(2, rows.Length);
+        }
+
+        /// <summary>
+        /// An A2-398's internal chart: byte 9 of each record is the alternator temperature and
+        /// byte 10 the battery's, offset by 40, and the records before a cut line are charted.
+        /// </summary>
+        [Fact]
+        public void AnA2_398ChartsBothTemperaturesOfItsLogUpToACutLine()
+        {
+            string[] record = Enumerable.Repeat("00", 9).Concat(new[] { "5A", "64" }).Concat(Enumerable.Repeat("00", 5)).ToArray();
+            DataRow[] rows = ChartedRows(name + "-a2398", new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01A", "59 00 00 00 FF FF 12 FF"),
+            }.Concat(Download("18FFCC2B", ClassA2_398.DataLogLiveSessionStart, record.Concat(record)))
+             .Concat(new[] { Frame(2000, 200000, "DL", "18FFCC2B", "00 00") }), "buttonGraphInternal_Click");
+            Assert.Equal(new object[] { 50, 50 }, rows.Select(r => r["Alternator_Temperature_C"]));
+            Assert.Equal(new object[] { 60, 60 }, rows.Select(r => r["Battery_Temperature_C"]));
+        }
+
+        [Fact]
+        public void AFreezingBatteryIsCharted()
+        {
+            DataRow[] rows = ChartedRows(name + "-freezing", new[]
+            {
+                ";$FILEVERSION=1.3",
+                Frame(1, 0, "Rx", "18FFE01A", "2F 00 00 00 FF FF 12 FF"),
+                // Byte 7 is the battery temperature offset by 40: 28 is 0 C.
+                Frame(2, 60000, "Rx", "18FFC81A", "00 00 00 00 00 00 00 28"),
+            }, "buttonGraphSession_Click");
+            Assert.Contains(rows, r => r["Battery_Temperature_C"] != DBNull.Value && Convert.ToInt32(r["Battery_Temperature_C"]) == 0);
         }
 
         [Fact]

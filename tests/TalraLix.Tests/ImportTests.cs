@@ -68,6 +68,7 @@ namespace TalraLix.Tests
             string raw = Path.Combine(TestSupport.LogFolder, name + "raw.solmedex");
             Assert.Equal(new[] { "; equalizer capture", "1 0 DL FFCC 1E 00 01 02 03 04 05 06 07", "2 0 DL FFCC 1E 10 11 12 13 14 15 16 17" }, File.ReadAllLines(raw));
             // A 1E device's log is also rebuilt into its CSV.
+            Assert.Contains("Rebuilding successful!", messages);
             string csv = Path.Combine(TestSupport.LogFolder, name + "rawfinal.csv");
             Assert.True(File.Exists(csv), string.Join("|", messages));
             File.Delete(raw);
