@@ -72,9 +72,9 @@ namespace TalraLix.Tests
         /// <summary>
         /// The chart's alternator voltages, rounded to tenths, in row order.
         /// </summary>
-        static float[] AlternatorVoltages(DataTable table)
+        static float[] AlternatorVoltages(IEnumerable<DataRow> rows)
         {
-            return table.Rows.Cast<DataRow>().Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray();
+            return rows.Where(r => r["Alternator_Voltage_28"] != DBNull.Value).Select(r => (float)Math.Round(Convert.ToSingle(r["Alternator_Voltage_28"]), 1)).ToArray();
         }
 
         [Fact]
@@ -116,8 +116,7 @@ namespace TalraLix.Tests
             {
                 Data data = TestSupport.OpenData(name);
                 ChartRecorder chart = ChartFrom(data, "buttonGraphSession_Click");
-                DataTable table = chart.myChartData;
-                Assert.Equal(new[] { 28.4f, 28.8f }, AlternatorVoltages(table));
+                Assert.Equal(new[] { 28.4f, 28.8f }, AlternatorVoltages(chart.myChartData.Rows.Cast<DataRow>()));
                 TestSupport.OnUi(() => { chart.Close(); data.Close(); });
             }
         }
@@ -324,44 +323,30 @@ namespace TalraLix.Tests
         [Fact]
         public void AnA2_387SessionChartKeepsTheFlagsAfterSpin()
         {
-            string a2387 = name + "-a2387";
-            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, a2387 + ".solmedex"), new[]
+            DataRow[] rows = ChartedRows(name + "-a2387", new[]
             {
                 ";$FILEVERSION=1.3",
                 Frame(1, 0, "Rx", "18FFE01A", "4E 00 00 00 FF FF 10 FF"),
                 // The long layout (FF in byte 4) has its flags in byte 6: spin, OVCO latched and
                 // warning.
                 Frame(2, 1000, "Rx", "18FFA31A", "30 02 00 00 FF 00 25 05"),
-            });
-            using (new TestSupport.DialogAnswerer())
-            {
-                Data data = TestSupport.OpenData(a2387);
-                ChartRecorder chart = ChartFrom(data, "buttonGraphSession_Click");
-                DataRow flags = chart.myChartData.Rows.Cast<DataRow>().Single(r => r["Spin"] != DBNull.Value);
-                Assert.Equal(new object[] { true, true }, new[] { flags["OVCO_Latch"], flags["Warning"] });
-                TestSupport.OnUi(() => { chart.Close(); data.Close(); });
-            }
+            }, "buttonGraphSession_Click");
+            DataRow flags = rows.Single(r => r["Spin"] != DBNull.Value);
+            Assert.Equal(new object[] { true, true }, new[] { flags["OVCO_Latch"], flags["Warning"] });
         }
 
         [Fact]
         public void AnN3299SessionChartGoesOnPastItsFlagsFrame()
         {
-            string n3299 = name + "-n3299";
-            File.WriteAllLines(Path.Combine(TestSupport.LogFolder, n3299 + ".solmedex"), new[]
+            DataRow[] rows = ChartedRows(name + "-n3299", new[]
             {
                 ";$FILEVERSION=1.3",
                 Frame(1, 0, "Rx", "18FFE01A", "5F 00 00 00 FF FF 12 FF"),
                 Frame(2, 60000, "Rx", "18FEF71A", "00 00 38 02 40 02 30 02"),
                 Frame(3, 90000, "Rx", "18FFC91A", "30 02 00 00 00 05 06 00"),
                 Frame(4, 120000, "Rx", "18FEF71A", "00 00 40 02 40 02 38 02"),
-            });
-            using (new TestSupport.DialogAnswerer())
-            {
-                Data data = TestSupport.OpenData(n3299);
-                ChartRecorder chart = ChartFrom(data, "buttonGraphSession_Click");
-                Assert.Equal(new[] { 28.4f, 28.8f }, AlternatorVoltages(chart.myChartData));
-                TestSupport.OnUi(() => { chart.Close(); data.Close(); });
-            }
+            }, "buttonGraphSession_Click");
+            Assert.Equal(new[] { 28.4f, 28.8f }, AlternatorVoltages(rows));
         }
 
         [Fact]
